@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using GnntDIYForm;
+using OwnDrawControl.Gnnt.Control.MyMessageBox;
+using SYSCommon.Library;
+
+namespace SysFrame.View.Popup
+{
+    public partial class SelectSkinFrm : MyForm
+    {
+        private int pictureWidth = 184;
+        private int pictureHeight = 106;
+        private int spacingWidth = 25;
+        private string selectSkinName;
+
+        public SelectSkinFrm()
+        {
+            InitializeComponent();            
+        }
+
+        private void SelectSkinFrm_Load(object sender, EventArgs e)
+        {
+            this.SetTextColor();
+            this.InitPictrueSkin();
+            this.SetSelectSkin();
+        }
+
+        private void SetTextColor()
+        {
+            var res = MemoryData.GetInstance().SysFrameResource;
+            this.Text = MemoryData.GetInstance().SysFrameResource.GetString("Sys_SetSkin");
+            
+            this.TitleFontColor = SysColors.FormTopForColor;
+            this.BackColor = SysColors.ShowDialogTopColor;
+            this.pnlSkin.BackColor = SysColors.ShowDialogContentColor;
+        }
+
+        #region 设置皮肤方法
+        /// <summary>
+        /// Finds the style whose value equals the current skin path and shows its thumbnail as
+        /// selected; with no match every thumbnail shows unselected.
+        /// </summary>
+        private void SetSelectSkin()
+        {
+            string selectColorSkinName = "";
+            if (MemoryData.GetInstance().ColorStyle != null
+                && MemoryData.GetInstance().ColorStyle.Count > 0)
+            {
+                foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
+                {
+                    if (kvp.Value.ToString() == SYSCommon.CommonMemoryData.GetInstance().SkinColorURL)
+                    {
+                        selectColorSkinName = kvp.Key;
+                        break;
+                    }
+                }
+            }
+
+            foreach (PictureBox pictrue in pnlSkin.Controls)
+            {
+                // A substring match, so a thumbnail whose name is contained in another style's key
+                // is also treated as selected.
+                if (selectColorSkinName.Contains(pictrue.Name))
+                {
+                    selectSkinName = pictrue.Name;
+                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
+                }
+                else
+                {
+                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "UnSeletSkinColor.png");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lays thumbnails out in one row for up to three styles, or two rows of three for four to
+        /// six, and sizes the form to fit. With more than six styles nothing is added.
+        /// </summary>
+        private void InitPictrueSkin()
+        {
+            // Read before the null check below, so a null ColorStyle throws here rather than being
+            // skipped.
+            int count = MemoryData.GetInstance().ColorStyle.Count;
+
+            PictureBox pictrue = null;
+            int pictureX = spacingWidth;
+            int pictureX1 = spacingWidth;
+            int pictureY = 0;
+            int j = 0;
+            if (MemoryData.GetInstance().ColorStyle != null
+                && MemoryData.GetInstance().ColorStyle.Count > 0)
+            {
+                foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
+                {
+                    pictrue = new PictureBox();
+                    pictrue.Width = this.pictureWidth;
+                    pictrue.Height = this.pictureHeight;
+                    // Keys are expected as "number;name": the name becomes the thumbnail name and
+                    // image prefix, and the number is the stored skin id. A key without ';' throws
+                    // here.
+                    string[] keyValue = kvp.Key.ToString().Split(new char[] { ';' });
+                    pictrue.Name = keyValue[1];
+                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "UnSeletSkinColor.png");
+                    pictrue.Click += new EventHandler(this.ColorSkin_Click);
+
+                    if (count <= 3)
+                    {
+                        pictureY = this.spacingWidth;
+                        pictrue.Location = new Point(pictureX, pictureY);
+                        pictureX = pictureX + this.pictureWidth + this.spacingWidth;
+                        // For three styles: 25 + 3 × (184 + 25) = 652 wide, and 25 + 25 + 106 + 27
+                        // = 183 high.
+                        this.Width = pictureX;
+                        this.Height = pictureY + this.spacingWidth + this.pictureHeight + 27;
+
+                        this.pnlSkin.Controls.Add(pictrue);
+                    }
+                    else if (count > 3 && count <= 6)
+                    {
+                        // The first three (j = 0..2) go on the top row; later ones on the second
+                        // row at y = 106 + 50 = 156.
+                        if (j <= 2)
+                        {
+                            pictrue.Location = new Point(pictureX, this.spacingWidth);
+                            pictureX = pictureX + this.pictureWidth + this.spacingWidth;
+                        }
+                        else
+                        {
+                            pictrue.Location = new Point(pictureX1, this.pictureHeight + this.spacingWidth * 2);
+                            pictureX1 = pictureX1 + this.pictureWidth + this.spacingWidth;
+                        }
+                        // 25 × 4 + 184 × 3 = 652 wide; 25 × 3 + 106 × 2 + 27 = 314 high.
+                        this.Width = this.spacingWidth * 4 + this.pictureWidth * 3;
+                        this.Height = this.spacingWidth * 3 + this.pictureHeight * 2 + 27;
+
+                        this.pnlSkin.Controls.Add(pictrue);
+                    }
+                    j++;
+                }
+
+                // The panel sits 25 below the top and is 27 shorter than the form, leaving the
+                // title strip clear.
+                this.pnlSkin.Size = new Size(this.Width, this.Height - 27);
+                this.pnlSkin.Location = new Point(0, 25);
+            }
+        }
+
+        private void ColorSkin_Click(object sender, EventArgs e)
+        {
+            PictureBox pictrue = (PictureBox)sender;
+            // Clicks do nothing until a current skin has been found, and clicking the
+            // already-selected thumbnail does nothing.
+            if (!string.IsNullOrEmpty(selectSkinName) && selectSkinName != pictrue.Name)
+            {
+                foreach (PictureBox picture in pnlSkin.Controls)
+                {
+                    picture.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + picture.Name + "UnSeletSkinColor.png");
+                }
+
+                pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
+                selectSkinName = pictrue.Name;
+
+                foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
+                {
+                    // Takes the first key containing the name, so overlapping names can pick the
+                    // wrong id.
+                    if (kvp.Key.ToString().Contains(pictrue.Name))
+                    {
+                        // The number before ';' in the key is the skin id that gets saved.
+                        SysFrameSetInfo.SetSkinColor = Convert.ToInt32(kvp.Key.ToString().Split(new char[] { ';' })[0]);
+
+                        SysFrameSetInfo.SaveSysFrameInfo("SetSkinColor", "SkinColor", SysFrameSetInfo.SetSkinColor.ToString());
+                        break;
+                    }
+                }
+                  // OK only sets a restart flag; the new skin applies once the client restarts.
+                  // Either answer closes the form.
+                  if (DialogResult.OK == MyMessageBox.Show("设置皮肤成功,是否立即重启客户端生效皮肤！", "修改结果", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk, Icon))
+                {
+                    MemoryData.GetInstance().IsStartSysFrame = true;
+                }
+                else
+                {
+                    MemoryData.GetInstance().IsStartSysFrame = false;
+                }
+                this.Close();
+            }
+        }
+        #endregion
+    }
+}
