@@ -13,7 +13,7 @@ namespace SysFrame
     /// Every field holds its initial value until InitSysFrameConfigInfo finds the matching key in
     /// the "Systems" section.
     /// </summary>
-    public static class Config
+    public static partial class Config
     {
         /// <summary>
         /// Cached by InitSysFrameConfigInfo and reused by UpdateConfigInfo, so both work on the
@@ -269,6 +269,28 @@ namespace SysFrame
 
                 if (htSystems.Contains("MarketSessionID"))
                     MarketSessionID = ConvertType.StrToShort(htSystems["MarketSessionID"].ToString());
+                if(htSystems.Contains("TradePasswordType"))
+                {
+                    // The short result is widened to int.
+                    TradePasswordType =ConvertType.StrToShort( htSystems["TradePasswordType"].ToString());
+                }
+                if(htSystems.Contains("FundPasswordType"))
+                {
+                    FundPasswordType =ConvertType.StrToShort( htSystems["FundPasswordType"].ToString());
+                }
+                if(htSystems.Contains("IsFirstFiring"))
+                {
+                    IsFirstFiring =ConvertType.StrToBool( htSystems["IsFirstFiring"].ToString(), true);
+                }
+                if (htSystems.Contains("ModuleType"))
+                {
+                    // ModuleType is stored only in CommonMemoryData, not in a field of this class.
+                    CommonMemoryData.GetInstance().ModuleType = ConvertType.StrToShort(htSystems["ModuleType"].ToString(), 1); 
+                }
+                if (htSystems.Contains("SignAgreementUrl"))
+                {
+                    SignAgreementUrl = htSystems["SignAgreementUrl"].ToString();
+                }
             }
             catch (Exception ex)
             {

@@ -7,7 +7,7 @@ namespace SysFrame
     /// update level to force an update. UpdateService passes the literal "UpdateList.xml" rather
     /// than UPDATELIST_PATH, so a new file name must be changed in both places.
     /// </summary>
-    public static class Constans
+    public static partial class Constans
     {
         //程序集加载路径
         public const string ASSEMBLYLIST_NAME = "AssemblyList.xml";

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace SysFrame
 {
-    public class ReadTxt
+    public partial class ReadTxt
     {
         public void WirteTxt(string txtPath, string messgae)
         {

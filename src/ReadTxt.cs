@@ -11,7 +11,7 @@ namespace SysFrame
     /// "用户名|||登陆类型" and end with ';'. All errors are swallowed, except that ReadID reports them by
     /// returning null.
     /// </summary>
-    public class ReadTxt
+    public partial class ReadTxt
     {
         /// <summary>
         /// 写Txt文件

@@ -14,6 +14,8 @@ namespace SysFrame
 
         public static void Resize() 
         {
+            System.Drawing.Rectangle screen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+            scaleX = System.Math.Min((float)screen.Width / width, (float)screen.Height / height);
         }
 
         /// <summary>

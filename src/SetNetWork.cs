@@ -7,7 +7,6 @@ using System.Collections;
 using ToolsLibrary.util;
 
 using MELNOTOR.Log;
-using Org.Mentalis.Network.ProxySocket;
 using System.IO;
 
 namespace SysFrame

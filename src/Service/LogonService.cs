@@ -8,21 +8,14 @@ using OwnDrawControl.Gnnt.Control.MyMessageBox;
 using SYSCommon;
 using SYSCommon.VO.ProtocolVO.CommonRequestVO;
 using SYSCommon.VO.ProtocolVO.CommonResponseVO;
-using SYSCommon.VO;
 using SYSCommon.VO.CommonVO;
 
-using Ini;
 
-using UtilProxySocket;
 
-using SysFrame.Properties;
-using SysFrame.PublicMethod;
 using SysFrame.VO;
-using PluginInterface.VO;
 
 using UpdateCheckCom;
 
-using GnntKeyCtrl;
 
 using GnntComponent.Notifier;
 using PluginInterface.Interface;

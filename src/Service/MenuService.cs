@@ -10,7 +10,6 @@ using SYSCommon;
 using SYSCommon.VO.CommonVO;
 
 using PluginInterface.Interface;
-using PluginInterface.VO;
 
 using SysFrame.VO;
 

@@ -4,9 +4,7 @@ using System.Reflection;
 using System.IO;
 using System.Threading;
 using UtilCommon;
-using PluginInterface.Enum;
 using PluginInterface.Interface;
-using UtilLog;
 
 namespace SysFrame.Service
 {
@@ -81,10 +79,12 @@ namespace SysFrame.Service
                     if (itype.IsPublic && !itype.IsAbstract && itype.GetInterface("PluginInterface.Interface.IPlugin", true) != null)
                     {
                         IPlugin plugin = ((IPlugin)System.Activator.CreateInstance(assembly.GetType(itype.ToString())));
+                        plugin.Host = Global.Plugins;
                         plugin.Initialize();
                         // Initialize runs before registration. Add throws when another plugin
                         // already uses the same Name.
                         AllPlugins.Add(plugin.Name, plugin);
+                        lock (Global.Plugins.AvailablePlugins) { Global.Plugins.AvailablePlugins.Add(new PluginInterface.AvailablePlugin { Instance = plugin }); }
                         break;
                     }
                 }

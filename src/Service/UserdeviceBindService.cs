@@ -9,14 +9,9 @@ using SYSCommon.VO.ProtocolVO.CommonRequestVO;
 using SYSCommon.VO.ProtocolVO.CommonResponseVO;
 using SYSCommon.VO.CommonVO;
 
-using Ini;
 
-using UtilProxySocket;
 
-using SysFrame.Properties;
-using SysFrame.PublicMethod;
 using SysFrame.VO;
-using PluginInterface.VO;
 
 using UpdateCheckCom;
 using PluginInterface.Interface;

@@ -70,6 +70,7 @@ namespace SysFrame.View.Popup
                 SetControlLayout();
                 #endregion
                 lblTime.Visible = false;
+                timer_close.Start();
                 // This flag is set only after the setup above succeeds. If that setup throws, the
                 // error is logged, the form still shows and the flag stays unset.
                 MemoryData.GetInstance().IsShowExitTipFrm = true;
