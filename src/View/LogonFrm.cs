@@ -90,7 +90,7 @@ namespace SysFrame.View
                         module = info[1];
                 }
             int index = module == null ? -1 : cbModule.Items.IndexOf(module);
-            if (index >= 0 || cbModule.SelectedIndex < 0)
+            if (cbModule.Items.Count > 0 && (index >= 0 || cbModule.SelectedIndex < 0))
                 cbModule.SelectedIndex = Math.Max(0, index);
         }
 

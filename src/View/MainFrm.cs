@@ -194,7 +194,7 @@ namespace SysFrame.View
             this.splitMain.Panel2.Controls.Add(this.lblUserInfo);
             this.splitMain.Panel2.Controls.Add(this.btnSkin);
             this.splitMain.Panel2.Controls.Add(this.btnMarketBoard);
-            this.panelMenu.BackColor = Color.Black;
+            this.panelMenu.BackColor = Color.FromArgb(38, 64, 110);
             this.panelMenu.Dock = DockStyle.Fill;
             this.panelMenu.Name = "panelMenu";
             this.panelMenu.Opacity = 60;
