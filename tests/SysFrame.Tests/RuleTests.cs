@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using SYSCommon;
+using SYSCommon.VO.CommonVO;
+using SysFrame.Service;
+using SysFrame.Utility;
+using SysFrame.View.Popup;
+using Xunit;
+
+namespace SysFrame.Tests
+{
+    /// <summary>The rules the jobs rest on.</summary>
+    public class RuleTests
+    {
+        public RuleTests()
+        {
+            Ui.Start();
+        }
+
+        [Fact]
+        public void Config_ReadsPresentKeysKeepsAbsentOnesAndUpdatesTheFile()
+        {
+            using (new FileGuard("SystemConfig.xml"))
+            {
+                File.WriteAllText(Ui.FullPath("SystemConfig.xml"), "<configuration><section name=\"Systems\">"
+                    + "<add key=\"PaswordMaxLength\" value=\"12\" /><add key=\"IsAutoUpdate\" value=\"false\" />"
+                    + "<add key=\"TradePasswordType\" value=\"2\" /><add key=\"ModuleType\" value=\"3\" />"
+                    + "<add key=\"StandardWidth\" value=\"1280\" /></section></configuration>");
+                Config.NewPaswordMinLength = 7;
+                Config.InitSysFrameConfigInfo();
+                Assert.Equal(12, Config.PaswordMaxLength);
+                Assert.False(Config.IsAutoUpdate);
+                Assert.Equal(2, Config.TradePasswordType);
+                Assert.Equal(3, CommonMemoryData.GetInstance().ModuleType);
+                Assert.Equal(1280f, Config.StandardWidth);
+                Assert.Equal(7, Config.NewPaswordMinLength);
+
+                Config.UpdateConfigInfo("Systems", "IsDisplayCommitday", "u1;");
+                Assert.Equal("u1;", Global.Plugins.ConfigurationInfo.getSection("Systems")["IsDisplayCommitday"]);
+            }
+            Config.InitSysFrameConfigInfo();
+            Assert.Equal(16, Config.PaswordMaxLength);
+        }
+
+        [Fact]
+        public void Config_PoolNumbersFollowTheUsersSystems()
+        {
+            CurUserInfoVO user = CommonMemoryData.GetInstance().GetCurUserInfo();
+            UserLogonedInfoVO logonedInfo = user.UserLogoedInfo;
+            user.UserLogoedInfo = new UserLogonedInfoVO { SysNOList = new List<string> { "103", "307" } };
+            Config.GetPoolNumber();
+            System.Collections.Hashtable pools = CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool;
+            Assert.Equal("配资主账户", pools["0"]);
+            Assert.False(pools.Contains("10"));
+            Assert.Equal("配资资金账户", pools["99"]);
+            user.UserLogoedInfo = new UserLogonedInfoVO { SysNOList = new List<string> { "301" } };
+            Config.GetPoolNumber();
+            Assert.Equal(1, pools.Count);
+            Assert.Equal("配资子账户", pools["10"]);
+            user.UserLogoedInfo = logonedInfo;
+        }
+
+        [Fact]
+        public void Config_PasswordRulesTakeLengthFromSettingsAndNeedLettersAndDigits()
+        {
+            Assert.True(Config.FnIsDigitOrLetter("abc12345"));
+            Assert.False(Config.FnIsDigitOrLetter("12345678"));
+            Assert.False(Config.FnIsDigitOrLetter("abcdefgh"));
+            Assert.False(Config.FnIsDigitOrLetter("abc1234"));
+            Assert.False(Config.FnIsDigitOrLetter("abc12345678901234"));
+            Assert.False(Config.FnIsDigitOrLetter("abc1234_"));
+
+            Assert.True(Config.ValidateFundPassword("135790"));
+            Assert.False(Config.ValidateFundPassword("13579"));
+            Assert.False(Config.ValidateFundPassword("13579a"));
+        }
+
+        [Fact]
+        public void MenuService_LooksUpByNameAndRefusesAnEmptyOne()
+        {
+            Assert.Equal(new List<string> { "TradeSystem" }, MenuService.GetPluginNameByMenuName("Trade"));
+            Assert.Equal(CommonMemoryData.GetInstance().SkinColorURL + "Image/Menu_Trade.png", MenuService.GetImageIcoPathByMenuName("Trade"));
+            Assert.Equal(CommonMemoryData.GetInstance().SkinColorURL + "Image/Menu_TradeSelect.png", MenuService.GetSelectImageIcoPathByMenuName("Trade"));
+            Assert.Equal("交易", CommonMemoryData.GetInstance().SysInfo["103"]);
+            Assert.Empty(MenuService.GetPluginNameByMenuName("Unknown"));
+            Assert.Equal(string.Empty, MenuService.GetImageIcoPathByMenuName("Unknown"));
+            Assert.Throws<ArgumentNullException>(() => MenuService.GetPluginNameByMenuName(""));
+            Assert.Throws<ArgumentNullException>(() => MenuService.GetSelectImageIcoPathByMenuName(null));
+        }
+
+        [Fact]
+        public void PluginService_FindsLoadedPluginsAndClosesOnlyLogonModules()
+        {
+            PluginInterface.Interface.IPlugin plugin = PluginService.GetPlugin("TradeSystem");
+            Assert.Same(plugin, Global.Plugins.AvailablePlugins.Find("TradeSystem").Instance);
+            Assert.NotNull(Global.Plugins.HtConfigInfo["TradeSystem"]);
+            Assert.Null(PluginService.GetPlugin("Unknown"));
+            Assert.Throws<ArgumentNullException>(() => PluginService.GetPlugin(""));
+
+            Ui.LogOn("demo01", "abc12345");
+            string session = Ui.FullPath("Plugins/Sessions/demo01.session");
+            PluginService.ClosePlugins();
+            Assert.False(plugin.IsLogonModule);
+            // a closed module no longer watches its session
+            bool reported = false;
+            EventHandler report = (sender, e) => reported = true;
+            plugin.LogonElsewhere += report;
+            File.WriteAllText(session, "another client");
+            Ui.PumpUntil(() => reported, 2500);
+            plugin.LogonElsewhere -= report;
+            Assert.False(reported);
+            plugin.IsLogonModule = true;
+        }
+
+        [Fact]
+        public void ReadTxt_WritesAppendsDeletesAndReadsRememberedUsers()
+        {
+            using (new FileGuard("user.txt", "other.txt"))
+            {
+                ReadTxt readTxt = new ReadTxt();
+                File.Delete(Ui.FullPath("user.txt"));
+                Assert.Null(readTxt.ReadID());
+                readTxt.WirteTxt("a|||M;");
+                readTxt.InsertTxt("b|||M;");
+                Assert.Equal(new List<string> { "a|||M", "b|||M" }, readTxt.ReadID());
+                readTxt.DeletDate("a|||M;");
+                Assert.Equal(new List<string> { "b|||M" }, readTxt.ReadID());
+                readTxt.WirteTxt("b|||M;");
+                Assert.Equal(new List<string> { "b|||M" }, readTxt.ReadID());
+
+                string other = Ui.FullPath("other.txt");
+                File.Delete(other);
+                Assert.Null(readTxt.GetTxtInfo(other));
+                readTxt.WirteTxt(other, "x;");
+                readTxt.InsertTxt(other, "y;");
+                readTxt.DeletDate(other, "x;");
+                Assert.Equal("y;", readTxt.GetTxtInfo(other));
+            }
+        }
+
+        [Fact]
+        public void ReadSkinColorUrl_TakesTheTypeOrElseTheLastSkin()
+        {
+            Dictionary<string, object> styles = MemoryData.GetInstance().ColorStyle;
+            Dictionary<string, object> saved = new Dictionary<string, object>(styles);
+            string url = CommonMemoryData.GetInstance().SkinColorURL;
+            using (new FileGuard("SetColorUrl.xml"))
+            {
+                File.WriteAllText(Ui.FullPath("SetColorUrl.xml"), "<URLS><URL Type=\"1\" Name=\"A\">a/</URL>"
+                    + "<URL Type=\"2\" Name=\"B\">b/</URL><URL Type=\"3\" Name=\"C\">c/</URL></URLS>");
+                styles.Clear();
+                ReadSkinColorUrl.GetSkinColor(2);
+                Assert.Equal("b/", CommonMemoryData.GetInstance().SkinColorURL);
+                Assert.Equal("c/", styles["3;C"]);
+                styles.Clear();
+                ReadSkinColorUrl.GetSkinColor(9);
+                Assert.Equal("c/", CommonMemoryData.GetInstance().SkinColorURL);
+                File.Delete(Ui.FullPath("SetColorUrl.xml"));
+                ReadSkinColorUrl.GetSkinColor(1);
+                Assert.Equal("c/", CommonMemoryData.GetInstance().SkinColorURL);
+            }
+            styles.Clear();
+            foreach (KeyValuePair<string, object> style in saved)
+                styles.Add(style.Key, style.Value);
+            CommonMemoryData.GetInstance().SkinColorURL = url;
+        }
+
+        [Fact]
+        public void DisplayCommit_SkipsExemptUsersAndReportsRefusal()
+        {
+            string exempt = Config.IsDisplayCommitday;
+            Config.IsDisplayCommitday = "u1;;demo09;";
+            Config.UserID = "demo09";
+            bool shown = true;
+            Ui.Run(() => shown = PopupService.DisplayCommit());
+            Assert.True(shown);
+
+            Config.UserID = "demo0";
+            Ui.Run(() => shown = PopupService.DisplayCommit(), () =>
+            {
+                CommitmentFrm commitment = Ui.Find<CommitmentFrm>();
+                if (commitment == null)
+                    return false;
+                Ui.Get<System.Windows.Forms.Button>(commitment, "btnRefuse").PerformClick();
+                return true;
+            });
+            Assert.False(shown);
+            Config.IsDisplayCommitday = exempt;
+        }
+
+        [Fact]
+        public void ScreenAndFonts_ScaleByTheScreen()
+        {
+            float scale = ScreenHandle.scaleX;
+            ScreenHandle.scaleX = 1.5f;
+            Assert.Equal(new Rectangle(15, 30, 151, 60), ScreenHandle.ResizeRect(new Rectangle(10, 20, 101, 40)));
+            ScreenHandle.Resize();
+            Rectangle screen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+            Assert.Equal(Math.Min(screen.Width / 1920f, screen.Height / 1080f), ScreenHandle.scaleX);
+            ScreenHandle.scaleX = scale;
+
+            Font font14 = SysFrameFonts.Font14px;
+            SysFrameFonts.Font14px = new Font(font14.FontFamily, 11, font14.Style, font14.Unit);
+            SysFrameFonts.InitSysFrameFonts();
+            Assert.Equal(12f, SysFrameFonts.Font14px.Size);
+            Assert.Equal(13f, SysFrameFonts.Font16px.Size);
+            Assert.Equal(12f / 14 / ControlLayout.controlScaleX, SysFrameFonts.ScaleX);
+            SysFrameFonts.Font14px = font14;
+        }
+
+        [Fact]
+        public void MovePosUtil_ShiftsThe32Bits()
+        {
+            Assert.Equal(2u, MovePosUtil.MoveLeftByte(0x80000001, 1));
+            Assert.Equal(0u, MovePosUtil.MoveLeftByte(0xFFFFFFFF, 32));
+            Assert.Equal(1u, MovePosUtil.MoveUnSignRightByte(0x80000000, 31));
+            Assert.Equal(3u, MovePosUtil.MoveUnSignRightByte(6, 1));
+        }
+
+        [Fact]
+        public void BitmapRegion_PathCoversThePixelsUnlikeTheCorner()
+        {
+            using (Bitmap bitmap = new Bitmap(5, 2))
+            {
+                Color key = Color.FromArgb(255, 0, 0, 255);
+                for (int x = 0; x < 5; x++)
+                    for (int y = 0; y < 2; y++)
+                        bitmap.SetPixel(x, y, key);
+                bitmap.SetPixel(1, 0, Color.Red);
+                bitmap.SetPixel(2, 0, Color.Red);
+                bitmap.SetPixel(4, 1, Color.Red);
+                using (GraphicsPath path = BitmapRegion.CalculateControlGraphicsPath(bitmap))
+                {
+                    Assert.Equal(new RectangleF(1, 0, 4, 2), path.GetBounds());
+                    // one rectangle a run: (1,0,2,1) and (4,1,1,1)
+                    Assert.Equal(8, path.PointCount);
+                    Assert.Contains(new PointF(3, 0), path.PathPoints);
+                    Assert.Contains(new PointF(4, 1), path.PathPoints);
+                }
+            }
+        }
+    }
+}
