@@ -188,6 +188,24 @@ namespace SysFrame.Tests
                 return true;
             });
             Assert.False(shown);
+
+            // agreeing with the tick box exempts the user from then on
+            using (new FileGuard("SystemConfig.xml"))
+            {
+                Ui.Run(() => shown = PopupService.DisplayCommit(), () =>
+                {
+                    CommitmentFrm commitment = Ui.Find<CommitmentFrm>();
+                    if (commitment == null)
+                        return false;
+                    Ui.Get<System.Windows.Forms.CheckBox>(commitment, "chbCommit").Checked = true;
+                    Ui.Get<System.Windows.Forms.Button>(commitment, "btnAgree").PerformClick();
+                    return true;
+                });
+                Assert.True(shown);
+                Assert.Equal("u1;;demo09;demo0;", Global.Plugins.ConfigurationInfo.getSection("Systems")["IsDisplayCommitday"]);
+                Ui.Run(() => shown = PopupService.DisplayCommit());
+                Assert.True(shown);
+            }
             Config.IsDisplayCommitday = exempt;
         }
 
