@@ -130,6 +130,13 @@ namespace SysFrame.Tests
                     },
                     () =>
                     {
+                        // the trade password changes, the fund one is refused by the plug-in
+                        box("txtFundPwd").Text = box("txtFundPwdAgain").Text = "000000";
+                        Ui.Get<Button>(change, "btnConfirm").PerformClick();
+                        return changeMessage() == "新密码不能与原密码相同！";
+                    },
+                    () =>
+                    {
                         box("txtFundPwd").Text = box("txtFundPwdAgain").Text = "246810";
                         Ui.Get<Button>(change, "btnConfirm").PerformClick();
                         return true;

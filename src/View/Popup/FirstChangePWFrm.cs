@@ -11,7 +11,7 @@ namespace SysFrame.View.Popup
     /// </summary>
     public class FirstChangePWFrm : MyForm
     {
-        private readonly bool isChangeTradePWD;
+        private bool isChangeTradePWD;
         private readonly bool isChangeFundPWD;
         private Panel panelMain;
         private TextBox txtTradePwd;
@@ -69,8 +69,15 @@ namespace SysFrame.View.Popup
             string message;
             try
             {
-                if ((isChangeTradePWD && !MemoryData.GetInstance().GetCurrentPlugin().ChangePassword(false, txtTradePwd.Text, out message))
-                    || (isChangeFundPWD && !MemoryData.GetInstance().GetCurrentPlugin().ChangePassword(true, txtFundPwd.Text, out message)))
+                if (isChangeTradePWD && !MemoryData.GetInstance().GetCurrentPlugin().ChangePassword(false, txtTradePwd.Text, out message))
+                {
+                    lblMessage.Text = message;
+                    return;
+                }
+                //交易密码已修改：资金密码修改失败后再确定时不再重复修改
+                isChangeTradePWD = false;
+                txtTradePwd.Enabled = txtTradePwdAgain.Enabled = false;
+                if (isChangeFundPWD && !MemoryData.GetInstance().GetCurrentPlugin().ChangePassword(true, txtFundPwd.Text, out message))
                 {
                     lblMessage.Text = message;
                     return;
