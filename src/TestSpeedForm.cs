@@ -94,11 +94,10 @@ namespace SysFrame
             {
                 color.Base = Color.FromArgb((byte)colorR, (byte)colorG, (byte)colorB);
                 color.Fore = Color.Yellow;
-                // The byte cast wraps for components below 30; for example, 10 - 30 = -20 becomes
-                // 236.
-                color.Border = Color.FromArgb((byte)(colorR - 30), (byte)(colorG - 30), (byte)(colorB - 30));
-                color.BackHover = Color.FromArgb((byte)(colorR - 30), (byte)(colorG - 30), (byte)(colorB - 30));
-                color.BackPressed = Color.FromArgb((byte)(colorR - 30), (byte)(colorG - 30), (byte)(colorB - 30));
+                // 30 darker in each component, stopping at 0.
+                color.Border = Color.FromArgb((byte)Math.Max(colorR - 30, 0), (byte)Math.Max(colorG - 30, 0), (byte)Math.Max(colorB - 30, 0));
+                color.BackHover = Color.FromArgb((byte)Math.Max(colorR - 30, 0), (byte)Math.Max(colorG - 30, 0), (byte)Math.Max(colorB - 30, 0));
+                color.BackPressed = Color.FromArgb((byte)Math.Max(colorR - 30, 0), (byte)Math.Max(colorG - 30, 0), (byte)Math.Max(colorB - 30, 0));
             }
             toolStripButtons.Renderer = new ToolStripRender.ProfessionalToolStripRendererEx(color);
             foreach (KeyValuePair<string, string> plugunName in htPlugunsName)
@@ -243,6 +242,8 @@ namespace SysFrame
         private void serverSpeedDefault()
         {
             listBoxServerSpeed.Items.Clear();
+            // The list starts afresh, so the selection chosen from the configuration does too.
+            fristSelectIndex = 0;
             DataSet xmlDs = new DataSet();
             try
             {
@@ -308,11 +309,11 @@ namespace SysFrame
         /// </summary>
         private void ServerSpeed(object obj)
         {
-            isRunServerLoad = false;//标识正在执行测速
             if (this.xmlDt == null)
             {
                 return;
             }
+            isRunServerLoad = false;//标识正在执行测速
             int dtCou = this.xmlDt.Rows.Count;
             for (int dti = 0; dti < dtCou; dti++)
             {
@@ -322,7 +323,7 @@ namespace SysFrame
                 // this.xmlDt is read afresh on each pass. Choosing another service on the UI
                 // thread can replace the table mid-run, so the index is checked against the
                 // current row count.
-                if (dti >= this.xmlDt.Rows.Count) return;
+                if (dti >= this.xmlDt.Rows.Count) break;
 
                 string serverName = this.xmlDt.Rows[dti]["ServerName"].ToString();
                 string serverAdd = this.xmlDt.Rows[dti]["IPAddress"].ToString();
@@ -402,8 +403,8 @@ namespace SysFrame
                     }
                 }
                 #endregion
-                isRunServerLoad = true;
             }
+            isRunServerLoad = true;
         }
 
         /// <summary>
@@ -442,9 +443,9 @@ namespace SysFrame
                 tscSocket = new Socket(hostEP.AddressFamily, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
                 DateTime datetimeBegin = DateTime.Now;
                 //连接超时
-                connectDone.Reset();
+                lock (connectDone) { socket = tscSocket; connectDone.Reset(); }
                 tscSocket.BeginConnect(hostEP, ConnectCallback, tscSocket);
-                // Waits at most 2000 ms. ConnectCallback always sets the event, so a refused
+                // Waits at most 2000 ms. ConnectCallback sets the event for this socket, so a refused
                 // connection returns at once. A server still not connected when the wait ends is
                 // reported as -1.
                 connectDone.WaitOne(2000);
@@ -465,6 +466,11 @@ namespace SysFrame
             {
                 return -1;
             }
+            finally
+            {
+                // Also ends a connect still pending when the wait ran out.
+                if (tscSocket != null) tscSocket.Close();
+            }
         }
 
         // Connect Callback
@@ -483,7 +489,8 @@ namespace SysFrame
             {
                 // Set in finally so the waiting probe wakes on failure as well as on success; the
                 // EndConnect error is only logged.
-                connectDone.Set();
+                // A late callback of an earlier probe's socket sets nothing.
+                lock (connectDone) { if (ar.AsyncState == socket) connectDone.Set(); }
             }
         }
 
@@ -552,8 +559,8 @@ namespace SysFrame
             // The IndexOf results differ when only one of the two items contains the unicom word,
             // i.e. the carrier changed. Only then are all other plugins re-initialised on a pool
             // thread. The current plugin is re-initialised every time.
-            if (listBoxServerSpeed.Items[listBoxServerSpeed.SelectedIndex].ToString().IndexOf(UnicomStr) !=
-                listBoxServerSpeed.Items[fristSelectIndex].ToString().IndexOf(UnicomStr))
+            if ((listBoxServerSpeed.Items[listBoxServerSpeed.SelectedIndex].ToString().IndexOf(UnicomStr) != -1) !=
+                (listBoxServerSpeed.Items[fristSelectIndex].ToString().IndexOf(UnicomStr) != -1))
             {
                 WaitCallback waitCallBack = new WaitCallback(InitialPlugin);
                 ThreadPool.QueueUserWorkItem(waitCallBack, null);
@@ -603,7 +610,8 @@ namespace SysFrame
                 space = (e.Bounds.Height - e.Font.Height) / 2;
                 rectf = new RectangleF(e.Bounds.X, e.Bounds.Y + space, e.Bounds.Width, e.Font.Height);
                 // Any drawing error, including a bad index, is swallowed so painting goes on.
-                e.Graphics.DrawString(listBoxServerSpeed.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), rectf);
+                using (Brush brush = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(listBoxServerSpeed.Items[e.Index].ToString(), e.Font, brush, rectf);
             }
             catch (Exception)
             {
@@ -658,7 +666,7 @@ namespace SysFrame
                 {
                     // Same darker shade as the renderer's hover colour; MouseLeave restores the
                     // base colour.
-                    toolbutton.BackColor = Color.FromArgb((byte)(colorR - 30), (byte)(colorG - 30), (byte)(colorB - 30));
+                    toolbutton.BackColor = Color.FromArgb((byte)Math.Max(colorR - 30, 0), (byte)Math.Max(colorG - 30, 0), (byte)Math.Max(colorB - 30, 0));
                 }
             }
         }

@@ -399,6 +399,19 @@ namespace SysFrame.Tests
                 Assert.Contains("<CurNetcomServer>0</CurNetcomServer>", servers);
                 Assert.Equal("1", Global.Plugins.ConfigurationInfo.getSection("Systems")["CurServer"]);
                 Assert.Equal(16902, plugin.Port);
+
+                // the service chosen again lists one server and no stored unicom one: the earlier selection is gone
+                TestSpeedForm again = new TestSpeedForm(logon, plugin, new Dictionary<string, string> { { "TradeSystem", "TradeSystem" } });
+                again.Show();
+                File.WriteAllText(Ui.FullPath("Plugins/TradeServers.xml"), "<ConfigInfo><CurTelecomServer>0</CurTelecomServer><CurNetcomServer>0</CurNetcomServer>"
+                    + "<ServerInfo><ServerName>电信服务器一</ServerName><IPAddress>127.0.0.1</IPAddress><Port>16901</Port></ServerInfo></ConfigInfo>");
+                ToolStrip services = Ui.Get<ToolStrip>(again, "toolStripButtons");
+                Ui.Call(again, "toolStripButtons_ItemClicked", services, new ToolStripItemClickedEventArgs(services.Items["TradeSystem"]));
+                ListBox single = Ui.Get<ListBox>(again, "listBoxServerSpeed");
+                Assert.Equal(1, single.Items.Count);
+                single.SelectedIndex = 0;
+                Ui.Get<Button>(again, "button").PerformClick();
+                Assert.True(again.IsDisposed);
             }
             PluginService.GetPlugin("TradeSystem").Initialize();
         }

@@ -162,7 +162,10 @@ namespace SysFrame.View.Popup
                     {
                         mac = mo["MacAddress"].ToString();
                     }
+                    mo.Dispose();
                 }
+                moc.Dispose();
+                mc.Dispose();
                 return mac;
             }
             catch
@@ -183,10 +186,11 @@ namespace SysFrame.View.Popup
                 MyMessageBox.Show("请输入手机号！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, this.Icon);
                 return;
             }
-            // While the countdown runs, a click after the phone check does nothing and shows no
-            // message.
+            // While a request or the countdown runs, a click after the phone check does nothing
+            // and shows no message.
             if (isCountingDown == false)
             {
+                isCountingDown = true;
                 //设置请求参数
                 GetUserdeviceIcodeRequestVO requestVO = new GetUserdeviceIcodeRequestVO();
                 requestVO.UserID = CommonMemoryData.GetInstance().GetCurUserInfo().UserID;
@@ -217,6 +221,7 @@ namespace SysFrame.View.Popup
             GetUserdeviceIcodeResponseVO responseVO = state as GetUserdeviceIcodeResponseVO;
             if (responseVO == null)
             {
+                isCountingDown = false;
                 MyMessageBox.Show("网络连接超时", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error, this.Icon);
                 return;
             }
@@ -228,6 +233,7 @@ namespace SysFrame.View.Popup
             }
             else
             {
+                isCountingDown = false;
                 MyMessageBox.Show(responseVO.Result.RetMessage.ToString(), "提示", MessageBoxButtons.OK, MessageBoxIcon.Error, this.Icon);
             }
         }

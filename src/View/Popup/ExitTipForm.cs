@@ -49,7 +49,8 @@ namespace SysFrame.View.Popup
             exitType = type;
 
             //处理高DPI下字体偏小的问题
-            Font = new Font(Font.Name, Font.Size * 96 / CreateGraphics().DpiX,
+            using (Graphics graphics = CreateGraphics())
+                Font = new Font(Font.Name, Font.Size * 96 / graphics.DpiX,
                                              Font.Style, Font.Unit, Font.GdiCharSet, Font.GdiVerticalFont);
             InitializeComponent();
         }
@@ -107,7 +108,8 @@ namespace SysFrame.View.Popup
         private void SetControlFont()
         {
             bool isSmallOS = false;
-            Font sysFont14 = SysFont.GetFont(EFontSize.ssFszXiaoSi, CreateGraphics());
+            Graphics graphics = CreateGraphics();
+            Font sysFont14 = SysFont.GetFont(EFontSize.ssFszXiaoSi, graphics);
             // When the theme font is 10pt or smaller, the buttons are raised to 11pt and the
             // message and countdown labels to 12pt.
             if (sysFont14.Size <= 10)
@@ -115,7 +117,8 @@ namespace SysFrame.View.Popup
                 sysFont14 = new Font(sysFont14.Name, 11, sysFont14.Style, sysFont14.Unit);
                 isSmallOS = true;
             }
-            Font exitTipFormFont = SysFont.GetFont(EFontSize.ssFszXiHao, CreateGraphics());
+            Font exitTipFormFont = SysFont.GetFont(EFontSize.ssFszXiHao, graphics);
+            graphics.Dispose();
             if (isSmallOS)
             {
                 exitTipFormFont = new Font(exitTipFormFont.Name, 12, exitTipFormFont.Style, exitTipFormFont.Unit);

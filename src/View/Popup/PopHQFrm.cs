@@ -89,16 +89,20 @@ namespace SysFrame.View.Popup
         }
 
         /// <summary>
-        /// FormClosing still fires before OnClosing cancels, so the popup flag is cleared on every
-        /// close attempt even though the form stays alive.
+        /// FormClosing still fires after OnClosing cancels, so the popup flag is cleared on every
+        /// close attempt even though the form stays alive. Only a user's close stays cancelled; an
+        /// application exit or a shutdown closes the form.
         /// </summary>
         private void PopHQFrm_FormClosing(object sender, FormClosingEventArgs e)
         {
             MemoryData.GetInstance().IsPopHQFrm = false;
+            if (e.CloseReason != CloseReason.UserClosing)
+                e.Cancel = false;
         }               
         
         /// <summary>
-        /// Closing is always cancelled and the form is only hidden, so the embedded quote window
+        /// Closing is cancelled (PopHQFrm_FormClosing lets all but a user's close through) and the
+        /// form is only hidden, so the embedded quote window
         /// survives and the same frame can be shown again.
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)

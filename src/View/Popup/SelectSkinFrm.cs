@@ -62,9 +62,9 @@ namespace SysFrame.View.Popup
 
             foreach (PictureBox pictrue in pnlSkin.Controls)
             {
-                // A substring match, so a thumbnail whose name is contained in another style's key
-                // is also treated as selected.
-                if (selectColorSkinName.Contains(pictrue.Name))
+                pictrue.BackgroundImage.Dispose();
+                // The key is "number;name", so only the thumbnail of that very name is selected.
+                if (selectColorSkinName.EndsWith(";" + pictrue.Name))
                 {
                     selectSkinName = pictrue.Name;
                     pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
@@ -82,9 +82,8 @@ namespace SysFrame.View.Popup
         /// </summary>
         private void InitPictrueSkin()
         {
-            // Read before the null check below, so a null ColorStyle throws here rather than being
-            // skipped.
-            int count = MemoryData.GetInstance().ColorStyle.Count;
+            // A null ColorStyle counts as no styles, and the null check below then adds nothing.
+            int count = MemoryData.GetInstance().ColorStyle != null ? MemoryData.GetInstance().ColorStyle.Count : 0;
 
             PictureBox pictrue = null;
             int pictureX = spacingWidth;
@@ -152,23 +151,24 @@ namespace SysFrame.View.Popup
         private void ColorSkin_Click(object sender, EventArgs e)
         {
             PictureBox pictrue = (PictureBox)sender;
-            // Clicks do nothing until a current skin has been found, and clicking the
+            // With no current skin found any thumbnail can be chosen, and clicking the
             // already-selected thumbnail does nothing.
-            if (!string.IsNullOrEmpty(selectSkinName) && selectSkinName != pictrue.Name)
+            if (selectSkinName != pictrue.Name)
             {
                 foreach (PictureBox picture in pnlSkin.Controls)
                 {
+                    picture.BackgroundImage.Dispose();
                     picture.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + picture.Name + "UnSeletSkinColor.png");
                 }
 
+                pictrue.BackgroundImage.Dispose();
                 pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
                 selectSkinName = pictrue.Name;
 
                 foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
                 {
-                    // Takes the first key containing the name, so overlapping names can pick the
-                    // wrong id.
-                    if (kvp.Key.ToString().Contains(pictrue.Name))
+                    // The key whose name part is the thumbnail's name gives the id.
+                    if (kvp.Key.ToString().EndsWith(";" + pictrue.Name))
                     {
                         // The number before ';' in the key is the skin id that gets saved.
                         SysFrameSetInfo.SetSkinColor = Convert.ToInt32(kvp.Key.ToString().Split(new char[] { ';' })[0]);
