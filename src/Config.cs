@@ -259,10 +259,10 @@ namespace SysFrame
 
                 //标准分辨率
                 if (htSystems.Contains("StandardWidth"))
-                    StandardWidth = ConvertType.StrToFloat(htSystems["StandardWidth"].ToString(), 0);
-                // 0 is passed as the fallback here, while the fields start at 1920 and 1020.
+                    StandardWidth = ConvertType.StrToFloat(htSystems["StandardWidth"].ToString(), StandardWidth);
+                // An empty or invalid value keeps the field's own, which starts at 1920 and 1020.
                 if (htSystems.Contains("StandardHeight"))
-                    StandardHeight = ConvertType.StrToFloat(htSystems["StandardHeight"].ToString(), 0);
+                    StandardHeight = ConvertType.StrToFloat(htSystems["StandardHeight"].ToString(), StandardHeight);
                 //资金池编号
                 if (htSystems.Contains("PoolNumber"))
                     poolNumber = htSystems["PoolNumber"].ToString();

@@ -107,10 +107,9 @@ namespace SysFrame.Service
                             menuItemPropertyVo.PluginNames = new List<string>(pluginNameArray);
                         }
                     }
-                    // Add throws for a node with no Name or with a Name seen before. The catch
-                    // then ends the loop, so later nodes are skipped while earlier ones stay.
-                    // Calling this method a second time fails on the first node for the same
-                    // reason.
+                    // A node with no Name (a comment too) or with a Name seen before is skipped, and
+                    // later nodes are still loaded. Calling this method a second time adds nothing.
+                    if (menuItemPropertyVo.Name != null && !dicMenuItem.ContainsKey(menuItemPropertyVo.Name))
                     dicMenuItem.Add(menuItemPropertyVo.Name, menuItemPropertyVo);
                 }
             }

@@ -44,11 +44,11 @@ namespace SysFrame.Service
                 for (int i = 0; i < files.Length; i++)
                 {
                     FileInfo fileInfo = new FileInfo(files[i]);
-                    // The comparison is case-sensitive, so a file ending in ".DLL" is not loaded.
-                    if (fileInfo.Extension.Equals(".dll"))
+                    // The comparison ignores case, so a file ending in ".DLL" is loaded too.
+                    if (fileInfo.Extension.Equals(".dll", StringComparison.OrdinalIgnoreCase))
                     {
-                        // AddPlugin rethrows, so one assembly that fails to load ends the loop in
-                        // the catch below and the remaining files are not loaded.
+                        // AddPlugin logs a file that fails to load, and the remaining files are
+                        // still loaded.
                         AddPlugin(files[i]);
                     }
                 }
@@ -83,7 +83,7 @@ namespace SysFrame.Service
                         plugin.Initialize();
                         // Initialize runs before registration. Add throws when another plugin
                         // already uses the same Name.
-                        AllPlugins.Add(plugin.Name, plugin);
+                        lock (AllPlugins) { AllPlugins.Add(plugin.Name, plugin); }
                         lock (Global.Plugins.AvailablePlugins) { Global.Plugins.AvailablePlugins.Add(new PluginInterface.AvailablePlugin { Instance = plugin }); }
                         break;
                     }
@@ -91,7 +91,7 @@ namespace SysFrame.Service
             }
             catch (Exception e)
             {
-                throw e;
+                MemoryData.GetInstance().SysFrameLogger.Error("加载插件出错，错误原因：" + e.Message);
             }
         }
 
@@ -102,6 +102,7 @@ namespace SysFrame.Service
         {
             try 
             {
+                lock (AllPlugins)
                 foreach (KeyValuePair<string, IPlugin> kvp in AllPlugins)
                 {
                     // Only plugins flagged IsLogonModule are disposed, and the flag is cleared
@@ -137,6 +138,7 @@ namespace SysFrame.Service
             }
             IPlugin ip = null;
             // An unknown name returns null rather than throwing.
+            lock (AllPlugins)
             if (AllPlugins.ContainsKey(pluginName))
             {
                 ip = AllPlugins[pluginName];

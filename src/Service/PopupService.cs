@@ -108,6 +108,7 @@ namespace SysFrame.Service
             {
                 isExit = false;
             }
+            form.Dispose();
             return isExit;
 
         }
@@ -148,6 +149,7 @@ namespace SysFrame.Service
             {
                 isDisplay = true;
             }
+            form.Dispose();
             return isDisplay;
         }
         #endregion

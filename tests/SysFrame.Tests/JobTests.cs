@@ -49,6 +49,19 @@ namespace SysFrame.Tests
             Assert.Equal("0;10;99", Config.poolNumber);
             Assert.NotNull(CommonMemoryData.GetInstance().SysConfigInfo.SysIcon);
             Assert.Same(Global.Plugins, PluginService.GetPlugin("TradeSystem").Host);
+
+            // a file in Plugins that is no assembly, and the plug-in's name taken already: each is logged and the loader goes on
+            IPlugin plugin = PluginService.GetPlugin("TradeSystem");
+            string log = Ui.FullPath("Log/SysFrame.log");
+            Func<int> finished = () => File.ReadAllText(log).Split(new[] { "加载插件完成" }, StringSplitOptions.None).Length;
+            int before = finished();
+            using (new FileGuard("Plugins/Broken.dll"))
+            {
+                File.WriteAllText(Ui.FullPath("Plugins/Broken.dll"), "no assembly");
+                PluginService.LoadPluginsByAsync();
+                Assert.True(Ui.PumpUntil(() => finished() > before, 5000));
+            }
+            Assert.Same(plugin, PluginService.GetPlugin("TradeSystem"));
         }
 
         [Fact]
@@ -408,7 +421,7 @@ namespace SysFrame.Tests
                 ToolStrip services = Ui.Get<ToolStrip>(again, "toolStripButtons");
                 Ui.Call(again, "toolStripButtons_ItemClicked", services, new ToolStripItemClickedEventArgs(services.Items["TradeSystem"]));
                 ListBox single = Ui.Get<ListBox>(again, "listBoxServerSpeed");
-                Assert.Equal(1, single.Items.Count);
+                Assert.Single(single.Items);
                 single.SelectedIndex = 0;
                 Ui.Get<Button>(again, "button").PerformClick();
                 Assert.True(again.IsDisposed);

@@ -32,7 +32,7 @@ namespace UtilCommon
             return int.TryParse(value, out number) ? number != 0 : defaultValue;
         }
 
-        public static float StrToFloat(string value, int defaultValue)
+        public static float StrToFloat(string value, float defaultValue)
         {
             float result;
             return float.TryParse(value, System.Globalization.NumberStyles.Float,
