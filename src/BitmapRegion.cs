@@ -41,8 +41,8 @@ namespace SysFrame
                     window.FormBorderStyle = FormBorderStyle.None;
                     window.BackgroundImage = bitmap;
 
-                    GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
-                    window.Region = new Region(graphicsPath);
+                    using (GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap))
+                        window.Region = new Region(graphicsPath);
                 }
                 else if (control is Button)
                 {
@@ -53,8 +53,8 @@ namespace SysFrame
                     btn.Cursor = Cursors.Hand;
                     btn.BackgroundImage = bitmap;
 
-                    GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
-                    btn.Region = new Region(graphicsPath);
+                    using (GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap))
+                        btn.Region = new Region(graphicsPath);
                 }
                 else if (control is Panel)
                 {
@@ -64,8 +64,8 @@ namespace SysFrame
                     pnl.Cursor = Cursors.Hand;
                     pnl.BackgroundImage = bitmap;
 
-                    GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
-                    pnl.Region = new Region(graphicsPath);
+                    using (GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap))
+                        pnl.Region = new Region(graphicsPath);
                 }
             }
             catch (Exception ex)

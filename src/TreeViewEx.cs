@@ -42,16 +42,16 @@ namespace SysFrame
             // the Bitmap constructor throw ArgumentException.
             Bitmap memoryImage = new Bitmap(e.ClipRectangle.Width, e.ClipRectangle.Height);
             Graphics memoryGraphics = Graphics.FromImage(memoryImage);           
+            // Control coordinates are drawn into the buffer with the clip's top-left at (0,0).
+            memoryGraphics.TranslateTransform(-e.ClipRectangle.X, -e.ClipRectangle.Y);
             PaintEventArgs memoryEventArgs = new PaintEventArgs(memoryGraphics, e.ClipRectangle);
 
             base.OnPaint(memoryEventArgs);
-
-            //This is for caching to view imagelist
-            memoryImage.Save(string.Format("c:\\{0}.jpg",indeximage));
-            indeximage++;
             
             // The buffered image is copied back at the clip rectangle's top-left corner.
             e.Graphics.DrawImage(memoryImage, e.ClipRectangle.X, e.ClipRectangle.Y);
+            memoryGraphics.Dispose();
+            memoryImage.Dispose();
         }
 
         /// <summary>
@@ -90,7 +90,11 @@ namespace SysFrame
             TreeView tv = this;
 
             if (!e.Node.IsVisible)
+            {
+                memoryGraphics.Dispose();
+                memoryImage.Dispose();
                 return;
+            }
 
             const int size = 9;
             // Worked example, with Indent = 19: halfIndent = 29. Level 0 gives indent = 29, level
@@ -174,7 +178,7 @@ namespace SysFrame
 
             if (this.Enabled)
             {
-                TextRenderer.DrawText(memoryGraphics, e.Node.Text, this.Font,
+                TextRenderer.DrawText(memoryGraphics, e.Node.Text, drawFont,
                 TextBounds,
                 Color.White,
                 Color.Transparent,
@@ -183,7 +187,7 @@ namespace SysFrame
             }
             else
             {
-                Font f = new Font(this.Font.FontFamily, this.Font.Size - 0.25f);
+                using (Font f = new Font(drawFont.FontFamily, drawFont.Size - 0.25f))
                 TextRenderer.DrawText(memoryGraphics, e.Node.Text, f,
                   TextBounds,
                   Color.LightGray,
@@ -280,8 +284,9 @@ namespace SysFrame
                           size,
                           1);
 
+                        // Shifted by the level's extra indent, as the box is.
                         memoryGraphics.FillRectangle(brushLightGray,
-                          (halfIndent >> 1) - halfIndent_CircleOffset,
+                          (halfIndent >> 1) - halfIndent_CircleOffset + indent - halfIndent,
                           (e.Bounds.Height >> 1) - halfIndent_CircleOffset,
                           1,
                           size);
@@ -437,6 +442,8 @@ namespace SysFrame
 
             // Paints the finished row in one call, at the row's position in the control.
             g.DrawImage(memoryImage, e.Bounds.X, e.Bounds.Y);
+            memoryGraphics.Dispose();
+            memoryImage.Dispose();
         }
 
         /// <summary>

@@ -68,7 +68,8 @@ namespace SysFrame.Alpha
         protected override void OnPaint(PaintEventArgs e)
         {
             // With the default 125, the fill covers about 49% (125/255) of the content beneath.
-            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(this._opacity, this.BackColor)),
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(this._opacity, this.BackColor)))
+                e.Graphics.FillRectangle(brush,
                  this.ClientRectangle);
             base.OnPaint(e);
         }

@@ -86,7 +86,7 @@ namespace SysFrame.Utility
             char cHigh = sBinary[0];
 
             StringBuilder sb = new StringBuilder(sBinary);
-            if (value < 0)
+            if (cHigh == '1')
             {
                 for (int i = 0; i < pos; i++)
                 {

@@ -236,6 +236,47 @@ namespace SysFrame.Tests
             Assert.Equal(0u, MovePosUtil.MoveLeftByte(0xFFFFFFFF, 32));
             Assert.Equal(1u, MovePosUtil.MoveUnSignRightByte(0x80000000, 31));
             Assert.Equal(3u, MovePosUtil.MoveUnSignRightByte(6, 1));
+            Assert.Equal(0xC0000000u, MovePosUtil.MoveRightByte(0x80000000, 1));
+            Assert.Equal(3u, MovePosUtil.MoveRightByte(6, 1));
+        }
+
+        private sealed class Tree : TreeViewEx
+        {
+            public void PaintNow(System.Windows.Forms.PaintEventArgs e) { OnPaint(e); }
+            public void DrawNodeNow(System.Windows.Forms.DrawTreeNodeEventArgs e) { OnDrawNode(e); }
+        }
+
+        [Fact]
+        public void TreeViewEx_PaintsInPlaceSavesNothingAndDrawsThePlusInItsBox()
+        {
+            using (Tree tree = new Tree())
+            using (Bitmap target = new Bitmap(60, 60))
+            using (Graphics graphics = Graphics.FromImage(target))
+            {
+                string[] files = Directory.GetFiles(Environment.CurrentDirectory);
+                tree.Paint += (sender, e) => e.Graphics.FillRectangle(Brushes.Red, 15, 15, 1, 1);
+                tree.PaintNow(new System.Windows.Forms.PaintEventArgs(graphics, new Rectangle(10, 10, 20, 20)));
+                Assert.Equal(Color.Red.ToArgb(), target.GetPixel(15, 15).ToArgb());
+                Assert.Equal(files, Directory.GetFiles(Environment.CurrentDirectory));
+
+                // a collapsed level-one node with children in a disabled tree: the plus sign's upright follows its box
+                tree.Size = new Size(200, 100);
+                tree.Enabled = false;
+                System.Windows.Forms.TreeNode root = tree.Nodes.Add("root");
+                System.Windows.Forms.TreeNode child = root.Nodes.Add("child");
+                child.Nodes.Add("leaf");
+                root.Expand();
+                tree.CreateControl();
+                int height = tree.ItemHeight;
+                int halfIndent = tree.Indent + 10;
+                int indent = halfIndent * 2 - 3;
+                using (Bitmap row = new Bitmap(200, height))
+                using (Graphics rowGraphics = Graphics.FromImage(row))
+                {
+                    tree.DrawNodeNow(new System.Windows.Forms.DrawTreeNodeEventArgs(rowGraphics, child, new Rectangle(0, 0, 200, height), System.Windows.Forms.TreeNodeStates.Default));
+                    Assert.Equal(Color.LightGray.ToArgb(), row.GetPixel((halfIndent >> 1) - 3 + indent - halfIndent, (height >> 1) - 2).ToArgb());
+                }
+            }
         }
 
         [Fact]
