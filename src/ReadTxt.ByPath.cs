@@ -6,7 +6,7 @@ namespace SysFrame
 {
     public partial class ReadTxt
     {
-        public void WirteTxt(string txtPath, string messgae)
+        public void WriteTxt(string txtPath, string message)
         {
             try
             {
@@ -14,7 +14,7 @@ namespace SysFrame
                 // errors silently.
                 FileStream fs = new FileStream(txtPath,FileMode.Create, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(fs);
-                sw.Write(messgae);
+                sw.Write(message);
                 sw.Close();
                 fs.Close();
             }
@@ -29,7 +29,7 @@ namespace SysFrame
         /// </summary>
         /// <param name="txtPath"></param>
         /// <param name="userInfo"></param>
-        public void DeletDate(string txtPath, string userInfo)
+        public void DeleteData(string txtPath, string userInfo)
         {
             try
             {
@@ -77,9 +77,9 @@ namespace SysFrame
             try
             {
                 string information = "";
-                using (FileStream fs111 = new FileStream(txtPath, FileMode.Open, FileAccess.Read))
+                using (FileStream fs = new FileStream(txtPath, FileMode.Open, FileAccess.Read))
                 {
-                    using (StreamReader sr = new StreamReader(fs111))
+                    using (StreamReader sr = new StreamReader(fs))
                     {
                         information = sr.ReadToEnd();  
                     }

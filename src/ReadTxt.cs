@@ -16,16 +16,16 @@ namespace SysFrame
         /// <summary>
         /// 写Txt文件
         /// </summary>
-        /// <param name="messgae">用户名|||登陆类型;</param>
-        public void WirteTxt(string messgae)
+        /// <param name="message">用户名|||登陆类型;</param>
+        public void WriteTxt(string message)
         {
             try
             {
                 // FileMode.Create truncates, so this replaces the whole list.
                 FileStream fsStream = new FileStream("user.txt", FileMode.Create, FileAccess.Write);
-                StreamWriter swWirter = new StreamWriter(fsStream);
-                swWirter.Write(messgae);
-                swWirter.Close();
+                StreamWriter swWriter = new StreamWriter(fsStream);
+                swWriter.Write(message);
+                swWriter.Close();
                 fsStream.Close();
             }
             catch (Exception)
@@ -37,7 +37,7 @@ namespace SysFrame
         /// 删除某个用户名和密码信息
         /// </summary>
         /// <param name="userInfo"></param>
-        public void DeletDate(string userInfo)
+        public void DeleteData(string userInfo)
         {
             try
             {
@@ -79,10 +79,10 @@ namespace SysFrame
             {
                 using (FileStream fsStream = new FileStream("user.txt", FileMode.Open, FileAccess.Read))
                 {
-                    using (StreamReader steaReader = new StreamReader(fsStream))
+                    using (StreamReader streamReader = new StreamReader(fsStream))
                     {
                         // Empty pieces, such as the one after the last ';', are dropped.
-                        string[] message = steaReader.ReadToEnd().Split(new char[] { ';' });
+                        string[] message = streamReader.ReadToEnd().Split(new char[] { ';' });
                         foreach (string str in message)
                         {
                             if (!string.IsNullOrEmpty(str))

@@ -148,7 +148,7 @@ namespace SysFrame.View
             lblMessage.Text = string.Empty;
             string userID = cbUserID.Text.Trim();
             string userInfo = userID + "|||" + cbModule.SelectedItem + ";";
-            readTxt.DeletDate(userInfo);
+            readTxt.DeleteData(userInfo);
             readTxt.InsertTxt(userInfo);
             Config.UserID = userID;
             MemoryData.GetInstance().IsLogoned = true;

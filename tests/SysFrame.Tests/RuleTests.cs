@@ -123,20 +123,20 @@ namespace SysFrame.Tests
                 ReadTxt readTxt = new ReadTxt();
                 File.Delete(Ui.FullPath("user.txt"));
                 Assert.Null(readTxt.ReadID());
-                readTxt.WirteTxt("a|||M;");
+                readTxt.WriteTxt("a|||M;");
                 readTxt.InsertTxt("b|||M;");
                 Assert.Equal(new List<string> { "a|||M", "b|||M" }, readTxt.ReadID());
-                readTxt.DeletDate("a|||M;");
+                readTxt.DeleteData("a|||M;");
                 Assert.Equal(new List<string> { "b|||M" }, readTxt.ReadID());
-                readTxt.WirteTxt("b|||M;");
+                readTxt.WriteTxt("b|||M;");
                 Assert.Equal(new List<string> { "b|||M" }, readTxt.ReadID());
 
                 string other = Ui.FullPath("other.txt");
                 File.Delete(other);
                 Assert.Null(readTxt.GetTxtInfo(other));
-                readTxt.WirteTxt(other, "x;");
+                readTxt.WriteTxt(other, "x;");
                 readTxt.InsertTxt(other, "y;");
-                readTxt.DeletDate(other, "x;");
+                readTxt.DeleteData(other, "x;");
                 Assert.Equal("y;", readTxt.GetTxtInfo(other));
             }
         }
