@@ -29,13 +29,13 @@ namespace SysFrame
     public partial class TestSpeedForm : Form
     {
         private delegate void AddListBoxCallBack();
-        private delegate void repaceListBoxLineCallBack(string lineStr, int indexId);
+        private delegate void replaceListBoxLineCallBack(string lineStr, int indexId);
         private SpeedLoginInfo m_Form = null;
         IPlugin myPlugin = null;
         private DataTable xmlDt = null;
-        private int fristSelectIndex = 0;
+        private int firstSelectIndex = 0;
         private Hashtable htConfig = Global.Plugins.ConfigurationInfo.getSection("Systems");
-        private Dictionary<string, string> htPlugunsName = new Dictionary<string, string>();
+        private Dictionary<string, string> htPluginsName = new Dictionary<string, string>();
         private string toolSelect = string.Empty;
         private ScaleForm scaleForm = new ScaleForm();
         private string TelecomStr = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_Telecom");//电信
@@ -45,10 +45,10 @@ namespace SysFrame
         private ManualResetEvent connectDone = new ManualResetEvent(false);
         private Socket socket = null;
         private IPEndPoint hostEP = null;
-        public TestSpeedForm(SpeedLoginInfo m_Form, IPlugin myPlugin, Dictionary<string, string> htPlugunsName)
+        public TestSpeedForm(SpeedLoginInfo m_Form, IPlugin myPlugin, Dictionary<string, string> htPluginsName)
         {
             InitializeComponent();
-            this.htPlugunsName = htPlugunsName;
+            this.htPluginsName = htPluginsName;
             this.myPlugin = myPlugin;
             this.m_Form = m_Form;
         }
@@ -100,9 +100,9 @@ namespace SysFrame
                 color.BackPressed = Color.FromArgb((byte)Math.Max(colorR - 30, 0), (byte)Math.Max(colorG - 30, 0), (byte)Math.Max(colorB - 30, 0));
             }
             toolStripButtons.Renderer = new ToolStripRender.ProfessionalToolStripRendererEx(color);
-            foreach (KeyValuePair<string, string> plugunName in htPlugunsName)
+            foreach (KeyValuePair<string, string> pluginName in htPluginsName)
             {
-                AddNetInfoNode(plugunName.Key.ToString());
+                AddNetInfoNode(pluginName.Key.ToString());
             }
         }
 
@@ -124,9 +124,9 @@ namespace SysFrame
             toolBut.ForeColor = Color.White;
             toolBut.MouseEnter += new EventHandler(new_child_MouseEnter);
             toolBut.MouseLeave += new EventHandler(new_child_MouseLeave);
-            // htPlugunsName maps button names to plugin names. The button of the plugin this
+            // htPluginsName maps button names to plugin names. The button of the plugin this
             // dialog opened with starts checked.
-            if (myPlugin.Name == htPlugunsName[toolBut.Name])
+            if (myPlugin.Name == htPluginsName[toolBut.Name])
             {
                 toolBut.CheckState = CheckState.Checked;
                 labelNetInfo.Text = name + "服务器列表";
@@ -150,9 +150,9 @@ namespace SysFrame
         /// </summary>
         private void setServerInfoAfterIndex()
         {
-            PluginConfigInfo plugformInfo = (PluginConfigInfo)myPlugin.Host.HtConfigInfo[myPlugin.Name];
-            XmlElement xmlt
-                = (XmlElement)plugformInfo.XmlDoc.SelectSingleNode("ConfigInfo");
+            PluginConfigInfo pluginConfigInfo = (PluginConfigInfo)myPlugin.Host.HtConfigInfo[myPlugin.Name];
+            XmlElement configInfoNode
+                = (XmlElement)pluginConfigInfo.XmlDoc.SelectSingleNode("ConfigInfo");
 
             int telecomOrUnicom = 0;//0代表电信，1代表联通
             int itemIndex = -1;
@@ -166,7 +166,7 @@ namespace SysFrame
                 // index. For example, with entries [telecom A, unicom B, telecom C], a stored 1
                 // selects C at list index 2. A value of -1 means match the row whose address and
                 // port equal the plugin's current ones.
-                itemIndex = Tools.StrToInt(xmlt.SelectSingleNode("CurTelecomServer").InnerText.Trim());
+                itemIndex = Tools.StrToInt(configInfoNode.SelectSingleNode("CurTelecomServer").InnerText.Trim());
 
                 for (int i = 0; i < itemcount; i++)
                 {
@@ -182,7 +182,7 @@ namespace SysFrame
                             if (_ipAddress == myPlugin.IpAddress && _appPort == myPlugin.Port)
                             {
                                 listBoxServerSpeed.SelectedIndex = i;
-                                fristSelectIndex = i;
+                                firstSelectIndex = i;
                                 break;
                             }
                         }
@@ -191,7 +191,7 @@ namespace SysFrame
                             if (itemIndex == 0)
                             {
                                 listBoxServerSpeed.SelectedIndex = i;
-                                fristSelectIndex = i;
+                                firstSelectIndex = i;
                                 break;
                             }
                             itemIndex--;
@@ -203,7 +203,7 @@ namespace SysFrame
             {
                 // Same counting as the telecom branch, but over entries whose text contains the
                 // unicom word, using CurNetcomServer.
-                itemIndex = Tools.StrToInt(xmlt.SelectSingleNode("CurNetcomServer").InnerText.Trim());
+                itemIndex = Tools.StrToInt(configInfoNode.SelectSingleNode("CurNetcomServer").InnerText.Trim());
 
                 for (int i = 0; i < itemcount; i++)
                 {
@@ -217,7 +217,7 @@ namespace SysFrame
                             if (_ipAddress == myPlugin.IpAddress && _appPort == myPlugin.Port)
                             {
                                 listBoxServerSpeed.SelectedIndex = i;
-                                fristSelectIndex = i;
+                                firstSelectIndex = i;
                                 break;
                             }
                         }
@@ -226,7 +226,7 @@ namespace SysFrame
                             if (itemIndex == 0)
                             {
                                 listBoxServerSpeed.SelectedIndex = i;
-                                fristSelectIndex = i;
+                                firstSelectIndex = i;
                                 break;
                             }
                             itemIndex--;
@@ -243,7 +243,7 @@ namespace SysFrame
         {
             listBoxServerSpeed.Items.Clear();
             // The list starts afresh, so the selection chosen from the configuration does too.
-            fristSelectIndex = 0;
+            firstSelectIndex = 0;
             DataSet xmlDs = new DataSet();
             try
             {
@@ -336,16 +336,16 @@ namespace SysFrame
                 }
 
                 int Port = Tools.StrToInt(this.xmlDt.Rows[dti]["Port"].ToString());
-                int intTextConnServer = -1;
-                intTextConnServer = TextConnServer(serverAdd, Port);
-                if (intTextConnServer == -1)//测试连接IP;获取DateTime.Now计算出来的差值
+                int intTestConnServer = -1;
+                intTestConnServer = TestConnServer(serverAdd, Port);
+                if (intTestConnServer == -1)//测试连接IP;获取DateTime.Now计算出来的差值
                 {
                     serverLineStr += "N/A                  ";
                 }
                 else
                 {
 
-                    string testDT = intTextConnServer.ToString() + "ms";
+                    string testDT = intTestConnServer.ToString() + "ms";
                     // Pads the time text to 24 chars; "N/A" plus its spaces is 21 chars.
                     for (int j = testDT.Length; j < 24; j++)
                     {
@@ -356,27 +356,27 @@ namespace SysFrame
                 // Rating bands in ms: 0–50 faster, 51–200 fast, 201–500 slow, 501–2000 slower,
                 // above 2000 slowest. The -1 failure result falls to the final else and shows
                 // "unable to connect".
-                if (intTextConnServer >= 0 && intTextConnServer <= 50)
+                if (intTestConnServer >= 0 && intTestConnServer <= 50)
                 {
                     string faster = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_faster");//更快
                     serverLineStr += faster;
                 }
-                else if (intTextConnServer > 50 && intTextConnServer <= 200)
+                else if (intTestConnServer > 50 && intTestConnServer <= 200)
                 {
                     string fast = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_fast");//较快
                     serverLineStr += fast;
                 }
-                else if (intTextConnServer > 200 && intTextConnServer <= 500)
+                else if (intTestConnServer > 200 && intTestConnServer <= 500)
                 {
                     string slow = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_slow");//较慢
                     serverLineStr += slow;
                 }
-                else if (intTextConnServer > 500 && intTextConnServer <= 2000)
+                else if (intTestConnServer > 500 && intTestConnServer <= 2000)
                 {
                     string slower = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_slower");//更慢
                     serverLineStr += slower;
                 }
-                else if (intTextConnServer > 2000)
+                else if (intTestConnServer > 2000)
                 {
                     string slowest = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_Slowest");//最慢
                     serverLineStr += slowest;
@@ -393,9 +393,9 @@ namespace SysFrame
                 {
                     try
                     {
-                        repaceListBoxLineCallBack updataCallBack = new repaceListBoxLineCallBack(UpdateListBoxLine);
+                        replaceListBoxLineCallBack updateCallBack = new replaceListBoxLineCallBack(UpdateListBoxLine);
                         // Invoke runs the update on the UI thread, which owns the list box.
-                        this.Invoke(updataCallBack, new object[] { serverLineStr, dti });
+                        this.Invoke(updateCallBack, new object[] { serverLineStr, dti });
                     }
                     catch (Exception ex)
                     {
@@ -410,15 +410,15 @@ namespace SysFrame
         /// <summary>
         /// 更新网络信息列表框内容。
         /// </summary>
-        /// <param name="lineSrr"></param>
+        /// <param name="lineStr"></param>
         /// <param name="indexId"></param>
-        private void UpdateListBoxLine(string lineSrr, int indexId)
+        private void UpdateListBoxLine(string lineStr, int indexId)
         {
             // The list may have been refilled for another service with fewer rows while a probe
             // ran, so stale indexes are ignored.
             if (indexId < listBoxServerSpeed.Items.Count)
             {
-                listBoxServerSpeed.Items[indexId] = lineSrr;
+                listBoxServerSpeed.Items[indexId] = lineStr;
             }
         }
 
@@ -428,7 +428,7 @@ namespace SysFrame
         /// <param name="myIpAddress"></param>
         /// <param name="myPort"></param>
         /// <returns></returns>
-        public int TextConnServer(string myIpAddress, int myPort)
+        public int TestConnServer(string myIpAddress, int myPort)
         {
             Socket tscSocket = null;
             int iTime = 0;
@@ -549,18 +549,18 @@ namespace SysFrame
             xmldoc.Save(myPlugin.ConfigFileName);
             // The in-memory copy of the plugin configuration gets the same value, so it agrees
             // with the file that was just saved.
-            PluginConfigInfo plugformInfo = (PluginConfigInfo)myPlugin.Host.HtConfigInfo[myPlugin.Name];
-            XmlElement xmlt
-                = (XmlElement)plugformInfo.XmlDoc.SelectSingleNode("ConfigInfo");
-            if (telecomOrUnicom == 0) { xmlt.SelectSingleNode("CurTelecomServer").InnerText = teleIndex.ToString(); }
-            else { xmlt.SelectSingleNode("CurNetcomServer").InnerText = uniIndex.ToString(); }
+            PluginConfigInfo pluginConfigInfo = (PluginConfigInfo)myPlugin.Host.HtConfigInfo[myPlugin.Name];
+            XmlElement configInfoNode
+                = (XmlElement)pluginConfigInfo.XmlDoc.SelectSingleNode("ConfigInfo");
+            if (telecomOrUnicom == 0) { configInfoNode.SelectSingleNode("CurTelecomServer").InnerText = teleIndex.ToString(); }
+            else { configInfoNode.SelectSingleNode("CurNetcomServer").InnerText = uniIndex.ToString(); }
             #endregion
             #region 替换插件，通讯点重新初始化
             // The IndexOf results differ when only one of the two items contains the unicom word,
             // i.e. the carrier changed. Only then are all other plugins re-initialised on a pool
             // thread. The current plugin is re-initialised every time.
             if ((listBoxServerSpeed.Items[listBoxServerSpeed.SelectedIndex].ToString().IndexOf(UnicomStr) != -1) !=
-                (listBoxServerSpeed.Items[fristSelectIndex].ToString().IndexOf(UnicomStr) != -1))
+                (listBoxServerSpeed.Items[firstSelectIndex].ToString().IndexOf(UnicomStr) != -1))
             {
                 WaitCallback waitCallBack = new WaitCallback(InitialPlugin);
                 ThreadPool.QueueUserWorkItem(waitCallBack, null);
@@ -678,7 +678,7 @@ namespace SysFrame
         {
             // Saves only when a row is selected and it differs from the one chosen from the
             // configuration at load.
-            if (fristSelectIndex != listBoxServerSpeed.SelectedIndex &&
+            if (firstSelectIndex != listBoxServerSpeed.SelectedIndex &&
                        listBoxServerSpeed.SelectedIndex != -1)
             {
                 setServerInfo();
@@ -699,7 +699,7 @@ namespace SysFrame
         {
             // Replaces myPlugin, so the list, the stored positions and the restart all apply to
             // the chosen service from here on.
-            myPlugin = Global.Plugins.AvailablePlugins.Find(htPlugunsName[name]).Instance;
+            myPlugin = Global.Plugins.AvailablePlugins.Find(htPluginsName[name]).Instance;
             if (myPlugin != null)
             {
                 labelNetInfo.Text = name + "服务器列表";
