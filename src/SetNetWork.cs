@@ -26,7 +26,7 @@ namespace SysFrame
         /// <summary>
         /// 服务器类型
         /// </summary>
-        private bool isServerType = false;
+        private bool isTelecomServer = false;
 
         /// <summary>
         /// 运行环境
@@ -114,7 +114,7 @@ namespace SysFrame
                 {
                     // saveXml catches its own errors, so the dialog still closes with OK when the
                     // write fails.
-                    saveXml(isServerType);
+                    saveXml(isTelecomServer);
                 }
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 this.Close();
@@ -140,7 +140,7 @@ namespace SysFrame
                 // isUpdate stays true after saving, so a later OK writes CurServer again.
                 if (isUpdate)
                 {
-                    saveXml(isServerType);
+                    saveXml(isTelecomServer);
                 }
 
             }
@@ -151,7 +151,7 @@ namespace SysFrame
             }
         }
 
-        private void saveXml(bool ServerType)
+        private void saveXml(bool isTelecom)
         {
             try
             {
@@ -160,7 +160,7 @@ namespace SysFrame
                 // The mapping is inverted: true (rbServerTel) stores "0" and false (rbServerNet)
                 // stores "1". Load relies on this.
                 int intServerType = 0;
-                if (ServerType)
+                if (isTelecom)
                     intServerType = 0;
                 else
                     intServerType = 1;
@@ -228,19 +228,19 @@ namespace SysFrame
         }
 
         /// <summary>
-        /// Raised on both check and uncheck, and Checked is not read. isServerType ends up with
+        /// Raised on both check and uncheck, and Checked is not read. isTelecomServer ends up with
         /// whichever button raised the event last.
         /// </summary>
         private void rbServerNet_CheckedChanged(object sender, EventArgs e)
         {
             isUpdate = true;
-            isServerType = false;
+            isTelecomServer = false;
         }
 
         private void rbServerTel_CheckedChanged(object sender, EventArgs e)
         {
             isUpdate = true;
-            isServerType = true;
+            isTelecomServer = true;
         }
 
        

@@ -44,35 +44,35 @@ namespace SysFrame.Service
             {
                 bool isDisplayCommit = SysFrame.Config.IsDisplayCommit;             //是否启用显示承诺书
                 bool isFirstLogon = SysFrame.Config.IsFirstLogon;                   //是否首次登录
-                string isDisplayCommitdayTemp = SysFrame.Config.IsDisplayCommitday; //不弹出承诺书的用户列表（以;分隔）
-                string[] isDisplayCommitday = null;
-                bool isder = true;
-                List<string> UseNameL = new List<string>();
-                if (!string.IsNullOrEmpty(isDisplayCommitdayTemp))
+                string exemptUserList = SysFrame.Config.IsDisplayCommitday; //不弹出承诺书的用户列表（以;分隔）
+                string[] exemptUsers = null;
+                bool isNotExempt = true;
+                List<string> exemptUserIDs = new List<string>();
+                if (!string.IsNullOrEmpty(exemptUserList))
                 {
                     // Entries are separated by ';' and empty ones are dropped below, so "u1;;u2;"
                     // gives the list u1, u2.
-                    isDisplayCommitday = isDisplayCommitdayTemp.Split(';');
+                    exemptUsers = exemptUserList.Split(';');
                 }
-                if (isDisplayCommitday != null)
+                if (exemptUsers != null)
                 {
-                    for (int i = 0; i < isDisplayCommitday.Length; i++)
+                    for (int i = 0; i < exemptUsers.Length; i++)
                     {
-                        if (!string.IsNullOrEmpty(isDisplayCommitday[i]))
+                        if (!string.IsNullOrEmpty(exemptUsers[i]))
                         {
-                            UseNameL.Add(isDisplayCommitday[i]);
+                            exemptUserIDs.Add(exemptUsers[i]);
                         }
                     }
                     // The user ID must match a list entry exactly, including case.
-                    if (UseNameL.Contains(SysFrame.Config.UserID))
+                    if (exemptUserIDs.Contains(SysFrame.Config.UserID))
                     {
-                        isder = false;
+                        isNotExempt = false;
                     }
                 }
 
                 // The letter appears only when it is enabled, this is the first logon, and the
                 // user is not in the exemption list.
-                if (isDisplayCommit && isFirstLogon && isder)
+                if (isDisplayCommit && isFirstLogon && isNotExempt)
                 {
                     System.Windows.Forms.Form frmDisplayCommit = new SysFrame.View.Popup.CommitmentFrm();
                     frmDisplayCommit.ShowDialog();
