@@ -92,11 +92,11 @@ namespace SysFrame
                 Color TransparentColor = bitmap.GetPixel(0, 0);
                 // The pixel at (0,0) is treated as the transparent colour. Every other pixel that
                 // differs from it counts as opaque.
-                int iRightX = 0;
+                int iLeftX = 0;
 
                 for (int i = 0; i < bitmap.Height; i++)	//从上到下扫描
                 {
-                    iRightX = 0;
+                    iLeftX = 0;
                     for (int j = 0; j < bitmap.Width; j++)	//从左到右扫描
                     {
                         // Each opaque run in a row becomes one rectangle 1 pixel high. For
@@ -104,10 +104,10 @@ namespace SysFrame
                         // width 1.
                         if (bitmap.GetPixel(j, i) != TransparentColor)
                         {
-                            iRightX = j;
+                            iLeftX = j;
                             int k = j;	//发现一个不透明点,记录下当前点(x,y)
                             //扫描当前行，直到发现透明点或扫描到行末
-                            for (k = iRightX; k < bitmap.Width; k++)
+                            for (k = iLeftX; k < bitmap.Width; k++)
                             {
                                 if (bitmap.GetPixel(k, i) == TransparentColor)
                                 {
@@ -116,7 +116,7 @@ namespace SysFrame
                             }
 
                             //添加矩形
-                            graphicsPath.AddRectangle(new Rectangle(iRightX, i, k - iRightX, 1));
+                            graphicsPath.AddRectangle(new Rectangle(iLeftX, i, k - iLeftX, 1));
 
                             // k is either a transparent pixel or Width, so the loop's j++ skips it
                             // safely. A run reaching the row end gets width Width minus its start.

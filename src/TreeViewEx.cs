@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace SysFrame
 {
-    #region class ValueTreeView
+    #region class TreeViewEx
     public class TreeViewEx : TreeView
     {
         #region Defines & Enums

@@ -56,7 +56,7 @@ namespace SysFrame.View.Popup
         }
 
         #region 加载窗体
-        private void TimerForm_Load(object sender, EventArgs e)
+        private void ExitTipForm_Load(object sender, EventArgs e)
         {
             try
             {
@@ -180,7 +180,7 @@ namespace SysFrame.View.Popup
         #endregion
 
         #region 倒计时
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer_close_Tick(object sender, EventArgs e)
         {
             // The countdown starts at 30 with a 1000 ms interval. The first tick shows "0:29", and
             // the form confirms with OK when the count reaches 0.
@@ -257,7 +257,7 @@ namespace SysFrame.View.Popup
             // timer_close
             // 
             this.timer_close.Interval = 1000;
-            this.timer_close.Tick += new EventHandler(this.timer1_Tick);
+            this.timer_close.Tick += new EventHandler(this.timer_close_Tick);
             // 
             // panelMain
             // 
@@ -352,7 +352,7 @@ namespace SysFrame.View.Popup
             this.TitleFontColor = Color.White;
             this.TopMost = true;
             this.FormClosing += new FormClosingEventHandler(this.ExitTipForm_FormClosing);
-            this.Load += new EventHandler(this.TimerForm_Load);
+            this.Load += new EventHandler(this.ExitTipForm_Load);
             this.Controls.SetChildIndex(this.panelMain, 0);
             this.panelMain.ResumeLayout(false);
             this.panelMain.PerformLayout();

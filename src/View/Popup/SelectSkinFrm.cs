@@ -25,7 +25,7 @@ namespace SysFrame.View.Popup
         private void SelectSkinFrm_Load(object sender, EventArgs e)
         {
             this.SetTextColor();
-            this.InitPictrueSkin();
+            this.InitPictureSkin();
             this.SetSelectSkin();
         }
 
@@ -60,18 +60,18 @@ namespace SysFrame.View.Popup
                 }
             }
 
-            foreach (PictureBox pictrue in pnlSkin.Controls)
+            foreach (PictureBox thumbnail in pnlSkin.Controls)
             {
-                pictrue.BackgroundImage.Dispose();
+                thumbnail.BackgroundImage.Dispose();
                 // The key is "number;name", so only the thumbnail of that very name is selected.
-                if (selectColorSkinName.EndsWith(";" + pictrue.Name))
+                if (selectColorSkinName.EndsWith(";" + thumbnail.Name))
                 {
-                    selectSkinName = pictrue.Name;
-                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
+                    selectSkinName = thumbnail.Name;
+                    thumbnail.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + thumbnail.Name + "SeletSkinColor.png");
                 }
                 else
                 {
-                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "UnSeletSkinColor.png");
+                    thumbnail.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + thumbnail.Name + "UnSeletSkinColor.png");
                 }
             }
         }
@@ -80,12 +80,12 @@ namespace SysFrame.View.Popup
         /// Lays thumbnails out in one row for up to three styles, or two rows of three for four to
         /// six, and sizes the form to fit. With more than six styles nothing is added.
         /// </summary>
-        private void InitPictrueSkin()
+        private void InitPictureSkin()
         {
             // A null ColorStyle counts as no styles, and the null check below then adds nothing.
             int count = MemoryData.GetInstance().ColorStyle != null ? MemoryData.GetInstance().ColorStyle.Count : 0;
 
-            PictureBox pictrue = null;
+            PictureBox thumbnail = null;
             int pictureX = spacingWidth;
             int pictureX1 = spacingWidth;
             int pictureY = 0;
@@ -95,28 +95,28 @@ namespace SysFrame.View.Popup
             {
                 foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
                 {
-                    pictrue = new PictureBox();
-                    pictrue.Width = this.pictureWidth;
-                    pictrue.Height = this.pictureHeight;
+                    thumbnail = new PictureBox();
+                    thumbnail.Width = this.pictureWidth;
+                    thumbnail.Height = this.pictureHeight;
                     // Keys are expected as "number;name": the name becomes the thumbnail name and
                     // image prefix, and the number is the stored skin id. A key without ';' throws
                     // here.
                     string[] keyValue = kvp.Key.ToString().Split(new char[] { ';' });
-                    pictrue.Name = keyValue[1];
-                    pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "UnSeletSkinColor.png");
-                    pictrue.Click += new EventHandler(this.ColorSkin_Click);
+                    thumbnail.Name = keyValue[1];
+                    thumbnail.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + thumbnail.Name + "UnSeletSkinColor.png");
+                    thumbnail.Click += new EventHandler(this.ColorSkin_Click);
 
                     if (count <= 3)
                     {
                         pictureY = this.spacingWidth;
-                        pictrue.Location = new Point(pictureX, pictureY);
+                        thumbnail.Location = new Point(pictureX, pictureY);
                         pictureX = pictureX + this.pictureWidth + this.spacingWidth;
                         // For three styles: 25 + 3 × (184 + 25) = 652 wide, and 25 + 25 + 106 + 27
                         // = 183 high.
                         this.Width = pictureX;
                         this.Height = pictureY + this.spacingWidth + this.pictureHeight + 27;
 
-                        this.pnlSkin.Controls.Add(pictrue);
+                        this.pnlSkin.Controls.Add(thumbnail);
                     }
                     else if (count > 3 && count <= 6)
                     {
@@ -124,19 +124,19 @@ namespace SysFrame.View.Popup
                         // row at y = 106 + 50 = 156.
                         if (j <= 2)
                         {
-                            pictrue.Location = new Point(pictureX, this.spacingWidth);
+                            thumbnail.Location = new Point(pictureX, this.spacingWidth);
                             pictureX = pictureX + this.pictureWidth + this.spacingWidth;
                         }
                         else
                         {
-                            pictrue.Location = new Point(pictureX1, this.pictureHeight + this.spacingWidth * 2);
+                            thumbnail.Location = new Point(pictureX1, this.pictureHeight + this.spacingWidth * 2);
                             pictureX1 = pictureX1 + this.pictureWidth + this.spacingWidth;
                         }
                         // 25 × 4 + 184 × 3 = 652 wide; 25 × 3 + 106 × 2 + 27 = 314 high.
                         this.Width = this.spacingWidth * 4 + this.pictureWidth * 3;
                         this.Height = this.spacingWidth * 3 + this.pictureHeight * 2 + 27;
 
-                        this.pnlSkin.Controls.Add(pictrue);
+                        this.pnlSkin.Controls.Add(thumbnail);
                     }
                     j++;
                 }
@@ -150,10 +150,10 @@ namespace SysFrame.View.Popup
 
         private void ColorSkin_Click(object sender, EventArgs e)
         {
-            PictureBox pictrue = (PictureBox)sender;
+            PictureBox clickedThumbnail = (PictureBox)sender;
             // With no current skin found any thumbnail can be chosen, and clicking the
             // already-selected thumbnail does nothing.
-            if (selectSkinName != pictrue.Name)
+            if (selectSkinName != clickedThumbnail.Name)
             {
                 foreach (PictureBox picture in pnlSkin.Controls)
                 {
@@ -161,14 +161,14 @@ namespace SysFrame.View.Popup
                     picture.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + picture.Name + "UnSeletSkinColor.png");
                 }
 
-                pictrue.BackgroundImage.Dispose();
-                pictrue.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + pictrue.Name + "SeletSkinColor.png");
-                selectSkinName = pictrue.Name;
+                clickedThumbnail.BackgroundImage.Dispose();
+                clickedThumbnail.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + clickedThumbnail.Name + "SeletSkinColor.png");
+                selectSkinName = clickedThumbnail.Name;
 
                 foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
                 {
                     // The key whose name part is the thumbnail's name gives the id.
-                    if (kvp.Key.ToString().EndsWith(";" + pictrue.Name))
+                    if (kvp.Key.ToString().EndsWith(";" + clickedThumbnail.Name))
                     {
                         // The number before ';' in the key is the skin id that gets saved.
                         SysFrameSetInfo.SetSkinColor = Convert.ToInt32(kvp.Key.ToString().Split(new char[] { ';' })[0]);
