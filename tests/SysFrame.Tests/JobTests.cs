@@ -40,7 +40,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J1_StartReadsSettingsSkinLayoutMenuAndPlugins()
+        public void StartReadsSettingsSkinLayoutMenuAndPlugins()
         {
             Assert.Equal("Skin/Blue/", CommonMemoryData.GetInstance().SkinColorURL);
             Assert.Equal("Skin/Black/", MemoryData.GetInstance().ColorStyle["2;Black"]);
@@ -65,7 +65,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J2_LogonRefusesEmptyFieldsAndWrongPasswordThenLogsOn()
+        public void LogonRefusesEmptyFieldsAndWrongPasswordThenLogsOn()
         {
             using (new FileGuard("user.txt", Users))
             {
@@ -86,7 +86,7 @@ namespace SysFrame.Tests
                 Assert.Equal("demo01", Config.UserID);
                 Assert.True(MemoryData.GetInstance().IsLogoned);
                 Assert.Contains("demo01|||TradeSystem;", File.ReadAllText(Ui.FullPath("user.txt")));
-                // J3's last step: the previous logon's time and IP
+                // The last step after logon: the notice of the previous logon's time and IP
                 Assert.NotNull(Ui.Find<TaskbarNotifier>());
             }
         }
@@ -101,7 +101,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J3_AfterLogonCommitmentRefusalEndsAndFirstPasswordChangeIsChecked()
+        public void AfterLogonCommitmentRefusalEndsAndFirstPasswordChangeIsChecked()
         {
             using (new FileGuard("user.txt", Users))
             {
@@ -162,7 +162,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J4_BindThisPcWithPhoneAndCode()
+        public void BindThisPcWithPhoneAndCode()
         {
             using (new FileGuard(Users, "SmsOutbox.txt"))
             {
@@ -200,7 +200,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J5_MenuShowsPluginWindowAgainAfterClosingAndMarketBoard()
+        public void MenuShowsPluginWindowAgainAfterClosingAndMarketBoard()
         {
             Ui.LogOn("demo01", "abc12345");
             MainFrm main = new MainFrm();
@@ -224,7 +224,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J6_SkinChoiceIsSavedAndRestartsTheClient()
+        public void SkinChoiceIsSavedAndRestartsTheClient()
         {
             using (new FileGuard("SystemSet.ini"))
             {
@@ -248,7 +248,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J7_ExitAsksAndCancelKeepsTheWindow()
+        public void ExitAsksAndCancelKeepsTheWindow()
         {
             Ui.LogOn("demo01", "abc12345");
             MainFrm main = new MainFrm();
@@ -276,7 +276,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J8_LogonElsewhereReturnsToLogonOrEnds()
+        public void LogonElsewhereReturnsToLogonOrEnds()
         {
             foreach (string answer in new[] { "btnCancel", "btnConfirm" })
             {
@@ -295,7 +295,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J9_OnlineAccountWithoutAddressWarns()
+        public void OnlineAccountWithoutAddressWarns()
         {
             string url = Config.AccountOnlineUrl;
             Config.AccountOnlineUrl = "1";
@@ -313,7 +313,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J10_UpdateAsksForLevelTwoAndRunsAtOnceForLevelOne()
+        public void UpdateAsksForLevelTwoAndRunsAtOnceForLevelOne()
         {
             using (new FileGuard("UpdateServer/UpdateList.xml", "UpdateNote.txt"))
             {
@@ -347,7 +347,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J11_NetworkSettingsSaveServerTypeAndProxy()
+        public void NetworkSettingsSaveServerTypeAndProxy()
         {
             using (new FileGuard("SystemConfig.xml", "Proxy.ini"))
             {
@@ -388,7 +388,7 @@ namespace SysFrame.Tests
         }
 
         [Fact]
-        public void J12_SpeedTestTimesServersAndSavesTheChoiceByCarrier()
+        public void SpeedTestTimesServersAndSavesTheChoiceByCarrier()
         {
             using (new FileGuard("SystemConfig.xml", "Plugins/TradeServers.xml"))
             {
