@@ -322,20 +322,20 @@ namespace SysFrame
             for (int i = 0; i < strPool.Length; i++)
             {
                 // Pool 0 needs system 103, and pool 10 needs system 301.
-                if (strPool[i].ToString() == "0" && CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("103"))//获取当前资金账户
+                if (strPool[i] == "0" && CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("103"))//获取当前资金账户
                 {
-                    CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i].ToString(), number0);
+                    CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i], number0);
                 }
-                else if (strPool[i].ToString() == "10" && CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("301"))
+                else if (strPool[i] == "10" && CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("301"))
                 {
-                    CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i].ToString(), number1);
+                    CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i], number1);
                 }
-                else if (strPool[i].ToString() == "99")
+                else if (strPool[i] == "99")
                 {
                     // Pool 99 needs either system 302 or 307.
                     if (CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("302") || CommonMemoryData.GetInstance().GetCurUserInfo().UserLogoedInfo.SysNOList.Contains("307"))
                     {
-                        CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i].ToString(), number2);
+                        CommonMemoryData.GetInstance().SysConfigInfo.HtFundsPool.Add(strPool[i], number2);
                     }
                 }
             }

@@ -52,9 +52,9 @@ namespace SysFrame
                     // The error is logged, and entries added before it stay in ColorStyle.
                     foreach (XmlNode xn1 in xn.ChildNodes)
                     {
-                        allSkinColorURL = xn1.InnerText.ToString();
-                        string skinColorType = xn1.Attributes["Type"].Value.ToString();
-                        string skinColorName = xn1.Attributes["Name"].Value.ToString();
+                        allSkinColorURL = xn1.InnerText;
+                        string skinColorType = xn1.Attributes["Type"].Value;
+                        string skinColorName = xn1.Attributes["Name"].Value;
                         // The ColorStyle key is "Type;Name" and its value is the node's URL text.
                         string skinInfo = skinColorType + ";" + skinColorName;
 
@@ -62,7 +62,7 @@ namespace SysFrame
                         if (skinColorType == skinColor.ToString())
                         {
                             isSet = true;
-                            CommonMemoryData.GetInstance().SkinColorURL = xn1.InnerText.ToString();
+                            CommonMemoryData.GetInstance().SkinColorURL = xn1.InnerText;
                         }
 
                         MemoryData.GetInstance().ColorStyle.Add(skinInfo, allSkinColorURL);

@@ -191,7 +191,7 @@ namespace SysFrame
                 this.Icon = (Icon)Global.Plugins.PMESResourceManager.GetObject("Setup.ico");
 
                 System.Collections.Hashtable hashtable = Global.Plugins.ConfigurationInfo.getSection("Systems");
-                int CurServer = Tools.StrToInt(((string)hashtable["CurServer"]));
+                int CurServer = Tools.StrToInt((string)hashtable["CurServer"]);
                 // "0" selects rbServerTel, and any other result selects rbServerNet.
                 if (CurServer == 0)
                 {

@@ -44,7 +44,7 @@ namespace SysFrame.Service
                 XmlDataDocument xmlDataDocument = new XmlDataDocument();
                 // A missing or malformed file is only logged by the catch below. The dictionary
                 // then stays empty and the lookup methods return empty results.
-                string path = EnvironmentUtil.GetFullPath((Constans.MENU_PATH));
+                string path = EnvironmentUtil.GetFullPath(Constans.MENU_PATH);
                 xmlDataDocument.Load(path);
                 //加载所有节点
                 foreach (XmlNode xmlNode in xmlDataDocument.DocumentElement.ChildNodes)
@@ -90,7 +90,7 @@ namespace SysFrame.Service
                         //得到系统代号和系统名称
                         if (xmlNode.Attributes["SysNo"] != null)
                         {
-                            string sysFlag = xmlNode.Attributes["SysNo"].Value.ToString();
+                            string sysFlag = xmlNode.Attributes["SysNo"].Value;
 
                             // When several nodes share a SysNo, the Text of the first such node is
                             // kept as the system name.

@@ -41,7 +41,7 @@ namespace SysFrame.Service
             try
             {
                 MemoryData.GetInstance().SetMessageBoxColor(false);
-                CheckForUpdate cfu = new CheckForUpdate("UpdateList.xml", (MemoryData.GetInstance().SysFrameResource));
+                CheckForUpdate cfu = new CheckForUpdate("UpdateList.xml", MemoryData.GetInstance().SysFrameResource);
                 if (cfu.StartCheck())
                 {
                     //判断如果是强制升级，则系统自动升级

@@ -31,7 +31,6 @@ namespace SysFrame.View.Popup
 
         private void SetTextColor()
         {
-            var res = MemoryData.GetInstance().SysFrameResource;
             this.Text = MemoryData.GetInstance().SysFrameResource.GetString("Sys_SetSkin");
             
             this.TitleFontColor = SysColors.FormTopForColor;
@@ -101,7 +100,7 @@ namespace SysFrame.View.Popup
                     // Keys are expected as "number;name": the name becomes the thumbnail name and
                     // image prefix, and the number is the stored skin id. A key without ';' throws
                     // here.
-                    string[] keyValue = kvp.Key.ToString().Split(new char[] { ';' });
+                    string[] keyValue = kvp.Key.Split(new char[] { ';' });
                     thumbnail.Name = keyValue[1];
                     thumbnail.BackgroundImage = new Bitmap(SYSCommon.CommonMemoryData.GetInstance().SkinColorURL + "Image/" + thumbnail.Name + "UnSeletSkinColor.png");
                     thumbnail.Click += new EventHandler(this.ColorSkin_Click);
@@ -168,10 +167,10 @@ namespace SysFrame.View.Popup
                 foreach (KeyValuePair<string, object> kvp in MemoryData.GetInstance().ColorStyle)
                 {
                     // The key whose name part is the thumbnail's name gives the id.
-                    if (kvp.Key.ToString().EndsWith(";" + clickedThumbnail.Name))
+                    if (kvp.Key.EndsWith(";" + clickedThumbnail.Name))
                     {
                         // The number before ';' in the key is the skin id that gets saved.
-                        SysFrameSetInfo.SetSkinColor = Convert.ToInt32(kvp.Key.ToString().Split(new char[] { ';' })[0]);
+                        SysFrameSetInfo.SetSkinColor = Convert.ToInt32(kvp.Key.Split(new char[] { ';' })[0]);
 
                         SysFrameSetInfo.SaveSysFrameInfo("SetSkinColor", "SkinColor", SysFrameSetInfo.SetSkinColor.ToString());
                         break;
