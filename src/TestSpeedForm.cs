@@ -102,7 +102,7 @@ namespace SysFrame
             toolStripButtons.Renderer = new ToolStripRender.ProfessionalToolStripRendererEx(color);
             foreach (KeyValuePair<string, string> pluginName in htPluginsName)
             {
-                AddNetInfoNode(pluginName.Key.ToString());
+                AddNetInfoNode(pluginName.Key);
             }
         }
 
@@ -336,8 +336,7 @@ namespace SysFrame
                 }
 
                 int Port = Tools.StrToInt(this.xmlDt.Rows[dti]["Port"].ToString());
-                int intTestConnServer = -1;
-                intTestConnServer = TestConnServer(serverAdd, Port);
+                int intTestConnServer = TestConnServer(serverAdd, Port);
                 if (intTestConnServer == -1)//测试连接IP;获取DateTime.Now计算出来的差值
                 {
                     serverLineStr += "N/A                  ";
@@ -534,13 +533,13 @@ namespace SysFrame
             {
                 if (telecomOrUnicom == 0)
                 {
-                    if (node.Name == ("CurTelecomServer"))
+                    if (node.Name == "CurTelecomServer")
                     {//电信服务器
                         node.InnerText = teleIndex.ToString();
                         break;
                     }
                 }
-                else if (node.Name == ("CurNetcomServer"))
+                else if (node.Name == "CurNetcomServer")
                 {//联通服务器
                     node.InnerText = uniIndex.ToString();
                     break;
@@ -565,7 +564,7 @@ namespace SysFrame
                 WaitCallback waitCallBack = new WaitCallback(InitialPlugin);
                 ThreadPool.QueueUserWorkItem(waitCallBack, null);
             }
-            ((IPlugin)myPlugin).Initialize();
+            myPlugin.Initialize();
             #endregion
         }
 
@@ -637,8 +636,7 @@ namespace SysFrame
 
         private void new_child_MouseLeave(object sender, EventArgs e)
         {
-            Hashtable htConfig = null;
-            htConfig = Global.Plugins.ConfigurationInfo.getSection("Systems");
+            Hashtable htConfig = Global.Plugins.ConfigurationInfo.getSection("Systems");
             int colorR = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorR"], 300);
             int colorG = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorG"], 300);
             int colorB = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorB"], 300);
@@ -654,8 +652,7 @@ namespace SysFrame
 
         private void new_child_MouseEnter(object sender, EventArgs e)
         {
-            Hashtable htConfig = null;
-            htConfig = Global.Plugins.ConfigurationInfo.getSection("Systems");
+            Hashtable htConfig = Global.Plugins.ConfigurationInfo.getSection("Systems");
             int colorR = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorR"], 300);
             int colorG = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorG"], 300);
             int colorB = ToolsLibrary.util.Tools.StrToInt((string)htConfig["ColorB"], 300);

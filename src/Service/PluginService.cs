@@ -78,7 +78,7 @@ namespace SysFrame.Service
                     // assembly is used; the break below ignores any others.
                     if (itype.IsPublic && !itype.IsAbstract && itype.GetInterface("PluginInterface.Interface.IPlugin", true) != null)
                     {
-                        IPlugin plugin = ((IPlugin)System.Activator.CreateInstance(assembly.GetType(itype.ToString())));
+                        IPlugin plugin = (IPlugin)Activator.CreateInstance(itype);
                         plugin.Host = Global.Plugins;
                         plugin.Initialize();
                         // Initialize runs before registration. Add throws when another plugin

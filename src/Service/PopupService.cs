@@ -210,8 +210,7 @@ namespace SysFrame.Service
         /// </summary>
         public static void AccountOnline()
         {
-            string url = string.Empty;
-            url = SysFrame.Config.AccountOnlineUrl;
+            string url = SysFrame.Config.AccountOnlineUrl;
             // An empty or missing address does nothing.
             if (!string.IsNullOrEmpty(url))
             {

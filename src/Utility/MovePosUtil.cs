@@ -23,7 +23,6 @@ namespace SysFrame.Utility
             {
                 sBinary += Convert.ToString(btValue[btValue.Length - i - 1], 2).PadLeft(8, '0');
             }
-            char cHigh = sBinary[0];
 
             StringBuilder sb = new StringBuilder(sBinary);
 
@@ -53,7 +52,6 @@ namespace SysFrame.Utility
             {
                 sBinary += Convert.ToString(btValue[btValue.Length - i - 1], 2).PadLeft(8, '0');
             }
-            char cHigh = sBinary[0];
 
             StringBuilder sb = new StringBuilder(sBinary);
 
