@@ -1,4 +1,3 @@
-#region
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -14,9 +13,6 @@ using SYSCommon.Library;
 using SYSCommon.VO.ProtocolVO.CommonRequestVO;
 using SYSCommon.VO.ProtocolVO.CommonResponseVO;
 using System.Management;
-
-#pragma warning disable
-#endregion
 
 namespace SysFrame.View.Popup
 {
