@@ -249,13 +249,13 @@ namespace SysFrame
             {
                 xmlDs.ReadXml(myPlugin.ConfigFileName);
             }
-            catch (Exception Exception1)
+            catch (Exception exception)
             {
                 // On a read failure the list shows a single message line and no selection is
                 // restored.
                 string ex = Global.Plugins.SysResourceManager.GetString("TradeStr_LoginForm_getServerListError");
                 listBoxServerSpeed.Items.Add(ex);
-                WriteLog.WriteMsg(Exception1.Message);//写入错误日志
+                WriteLog.WriteMsg(exception.Message);//写入错误日志
                 return;
             }
 

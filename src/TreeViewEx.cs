@@ -34,7 +34,7 @@ namespace SysFrame
         int indeximage = 0;
         #endregion
 
-        #region Overidden Methods
+        #region Overridden Methods
 
         protected override void OnPaint(PaintEventArgs e)
         {
