@@ -233,6 +233,7 @@ namespace SysFrame.View
             IPlugin plugin = PluginService.GetPlugin(cbModule.SelectedItem.ToString());
             TestSpeedForm testSpeedForm = new TestSpeedForm(this, plugin, pluginNames);
             testSpeedForm.ShowDialog(this);
+            Enabled = true; // Mono leaves the owner disabled when a modal form closes itself with Dispose, as TestSpeedForm does
         }
 
         private void btnAccountOnline_Click(object sender, EventArgs e)

@@ -394,18 +394,35 @@ namespace SysFrame.Tests
             {
                 IPlugin plugin = PluginService.GetPlugin("TradeSystem");
                 LogonFrm logon = new LogonFrm();
+                logon.Show();
                 foreach (int choice in new[] { 2, 1 })
                 {
-                    TestSpeedForm frm = new TestSpeedForm(logon, plugin, new Dictionary<string, string> { { "TradeSystem", "TradeSystem" } });
-                    frm.Show();
-                    ListBox list = Ui.Get<ListBox>(frm, "listBoxServerSpeed");
-                    Ui.Get<Button>(frm, "btnTest").PerformClick();
-                    Assert.True(Ui.PumpUntil(() => list.Items[2].ToString().EndsWith("无法连接")));
-                    Assert.EndsWith("更快", list.Items[0].ToString());
-                    Assert.EndsWith("无法连接", list.Items[1].ToString());
-                    list.SelectedIndex = choice;
-                    Ui.Get<Button>(frm, "button").PerformClick();
+                    // the logon window's 网络测速 button shows the speed test as a dialog
+                    TestSpeedForm frm = null;
+                    ListBox list = null;
+                    string[] rows = null;
+                    Ui.Run(() => Ui.Get<Button>(logon, "btnTestSpeed").PerformClick(), () =>
+                    {
+                        frm = Ui.Find<TestSpeedForm>();
+                        if (frm == null)
+                            return false;
+                        list = Ui.Get<ListBox>(frm, "listBoxServerSpeed");
+                        Ui.Get<Button>(frm, "btnTest").PerformClick();
+                        return true;
+                    }, () => list.Items.Count > 2 && list.Items[2].ToString().EndsWith("无法连接"), () =>
+                    {
+                        rows = list.Items.Cast<object>().Select(row => row.ToString()).ToArray();
+                        list.SelectedIndex = choice;
+                        Ui.Get<Button>(frm, "button").PerformClick();
+                        return true;
+                    });
+                    Assert.EndsWith("更快", rows[0]);
+                    Assert.EndsWith("无法连接", rows[1]);
+                    Assert.True(frm.IsDisposed);
+                    // the logon window takes input again once the speed test has closed
+                    Assert.True(logon.Enabled, "the logon window stays disabled");
                 }
+                logon.Close();
                 string servers = File.ReadAllText(Ui.FullPath("Plugins/TradeServers.xml"));
                 // 电信服务器二 is the second telecom server, 联通服务器一 the first unicom one
                 Assert.Contains("<CurTelecomServer>1</CurTelecomServer>", servers);
