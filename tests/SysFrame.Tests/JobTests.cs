@@ -401,21 +401,17 @@ namespace SysFrame.Tests
                     TestSpeedForm frm = null;
                     ListBox list = null;
                     string[] rows = null;
-                    Ui.Run(() => Ui.Get<Button>(logon, "btnTestSpeed").PerformClick(), () =>
-                    {
-                        frm = Ui.Find<TestSpeedForm>();
-                        if (frm == null)
-                            return false;
-                        list = Ui.Get<ListBox>(frm, "listBoxServerSpeed");
-                        Ui.Get<Button>(frm, "btnTest").PerformClick();
-                        return true;
-                    }, () => list.Items.Count > 2 && list.Items[2].ToString().EndsWith("无法连接"), () =>
-                    {
-                        rows = list.Items.Cast<object>().Select(row => row.ToString()).ToArray();
-                        list.SelectedIndex = choice;
-                        Ui.Get<Button>(frm, "button").PerformClick();
-                        return true;
-                    });
+                    Ui.Run(() => Ui.Get<Button>(logon, "btnTestSpeed").PerformClick(),
+                        () => Click<TestSpeedForm>("btnTest"),
+                        () => (list = Ui.Get<ListBox>(frm = Ui.Find<TestSpeedForm>(), "listBoxServerSpeed")).Items.Count > 2
+                            && list.Items[2].ToString().EndsWith("无法连接"),
+                        () =>
+                        {
+                            rows = list.Items.Cast<object>().Select(row => row.ToString()).ToArray();
+                            list.SelectedIndex = choice;
+                            Ui.Get<Button>(frm, "button").PerformClick();
+                            return true;
+                        });
                     Assert.EndsWith("更快", rows[0]);
                     Assert.EndsWith("无法连接", rows[1]);
                     Assert.True(frm.IsDisposed);
