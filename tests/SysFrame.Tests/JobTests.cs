@@ -53,7 +53,12 @@ namespace SysFrame.Tests
             // a file in Plugins that is no assembly, and the plug-in's name taken already: each is logged and the loader goes on
             IPlugin plugin = PluginService.GetPlugin("TradeSystem");
             string log = Ui.FullPath("Log/SysFrame.log");
-            Func<int> finished = () => File.ReadAllText(log).Split(new[] { "加载插件完成" }, StringSplitOptions.None).Length;
+            // shared for writing: under Mono the loader's own log lines fail while this reader holds the file read-only
+            Func<int> finished = () =>
+            {
+                using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    return reader.ReadToEnd().Split(new[] { "加载插件完成" }, StringSplitOptions.None).Length;
+            };
             int before = finished();
             using (new FileGuard("Plugins/Broken.dll"))
             {
