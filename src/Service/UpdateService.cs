@@ -50,7 +50,7 @@ namespace SysFrame.Service
                         // UPDATE_LEVEL (1) marks a forced update. It starts without asking the
                         // user, and then the application exits.
                         cfu.StartUpdate();
-                        Application.Exit();
+                        MemoryData.GetInstance().SynchContext.Send(o => Application.Exit(), null);
                     }
                     else
                     {
@@ -62,7 +62,7 @@ namespace SysFrame.Service
                         if (isShowUpdateFrm)
                         {
                             cfu.StartUpdate();
-                            Application.Exit();
+                            MemoryData.GetInstance().SynchContext.Send(o => Application.Exit(), null);
                         }
                     }
                 }
